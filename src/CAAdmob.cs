@@ -49,14 +49,14 @@ public class CAAdmob
         if (this.userConsent)
         {
             return new AdRequest.Builder()
-			.TagForChildDirectedTreatment(ObveRia.Instance.ChildDirected) 
+			.TagForChildDirectedTreatment(ConsoliAds.Instance.ChildDirected) 
             .AddExtra("color_bg", "9B30FF")
             .Build();
         }
         else
         {
             return new AdRequest.Builder()
-			.TagForChildDirectedTreatment(ObveRia.Instance.ChildDirected) 
+			.TagForChildDirectedTreatment(ConsoliAds.Instance.ChildDirected) 
             .AddExtra("npa", "1")
             .Build();
         }

@@ -78,7 +78,7 @@ class CAAdmobInterstitial : AdNetwork
     public void HandleInterstitialLoaded(object sender, EventArgs args)
     {
         this.isAdLoaded = RequestState.Completed;
-        ObveRia.Instance.onAdLoadSuccess(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+        ConsoliAds.Instance.onAdLoadSuccess(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
     }
 
     public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -88,13 +88,13 @@ class CAAdmobInterstitial : AdNetwork
         if (!args.Message.Contains("Network Error"))
         {
             this.isAdLoaded = RequestState.Failed;
-            ObveRia.Instance.onAdLoadFailed(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+            ConsoliAds.Instance.onAdLoadFailed(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
         }
     }
 
     public void HandleInterstitialOpened(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdShowSuccess(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+        ConsoliAds.Instance.onAdShowSuccess(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
     }
 
     void HandleInterstitialClosing(object sender, EventArgs args)
@@ -103,7 +103,7 @@ class CAAdmobInterstitial : AdNetwork
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdClosed(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+        ConsoliAds.Instance.onAdClosed(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ class CAAdmobInterstitial : AdNetwork
     /// </summary>
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdClick(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
+        ConsoliAds.Instance.onAdClick(AdNetworkName.ADMOBINTERSTITIAL, AdFormat.INTERSTITIAL);
     }
 
     #endregion

@@ -79,14 +79,14 @@ public class CAAdmobNative : AdNetwork
     {
         this.nativeAd = args.nativeAd;
         this.isAdLoaded = RequestState.Completed;
-        ObveRia.Instance.onAdLoadSuccess(AdNetworkName.ADMOBNATIVEAD, AdFormat.NATIVE);
+        ConsoliAds.Instance.onAdLoadSuccess(AdNetworkName.ADMOBNATIVEAD, AdFormat.NATIVE);
     }
 
     private void HandleNativeAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         CALogManager.Instance.Log(CALogManager.LogType.INFO, this.GetType().Name, "HandleNativeAdFailedToLoad", "Ad Loader fail event received with message: " , args.Message);
         this.isAdLoaded = RequestState.Failed;
-        ObveRia.Instance.onAdLoadFailed(AdNetworkName.ADMOBNATIVEAD, AdFormat.NATIVE);
+        ConsoliAds.Instance.onAdLoadFailed(AdNetworkName.ADMOBNATIVEAD, AdFormat.NATIVE);
     }
 
     public void HandleNativeAdWillLogImpression()

@@ -84,7 +84,7 @@ class CAAdmobRewardedVideo : AdNetwork
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
     {
         this.isAdLoaded = RequestState.Completed;
-        ObveRia.Instance.onAdLoadSuccess(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
+        ConsoliAds.Instance.onAdLoadSuccess(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
     }
 
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
@@ -94,13 +94,13 @@ class CAAdmobRewardedVideo : AdNetwork
         if (!args.Message.Contains("Network Error"))
         {
             this.isAdLoaded = RequestState.Failed;
-            ObveRia.Instance.onAdLoadFailed(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
+            ConsoliAds.Instance.onAdLoadFailed(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
         }
     }
 
     public void HandleRewardBasedVideoOpened(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdShowSuccess(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
+        ConsoliAds.Instance.onAdShowSuccess(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
     }
 
     public void HandleRewardBasedVideoStarted(object sender, EventArgs args)
@@ -109,7 +109,7 @@ class CAAdmobRewardedVideo : AdNetwork
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdClosed(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
+        ConsoliAds.Instance.onAdClosed(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ class CAAdmobRewardedVideo : AdNetwork
     /// </summary>
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        ObveRia.Instance.onRewardedVideoAdCompleted(AdNetworkName.ADMOBREWARDEDVIDEO);
+        ConsoliAds.Instance.onRewardedVideoAdCompleted(AdNetworkName.ADMOBREWARDEDVIDEO);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ class CAAdmobRewardedVideo : AdNetwork
     /// </summary>
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
     {
-        ObveRia.Instance.onAdClick(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
+        ConsoliAds.Instance.onAdClick(AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
     }
 
     #endregion

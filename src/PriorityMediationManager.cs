@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Reflection;
-using CAInternal;
 
 public class PriorityMediationManager : MediationManager
 {

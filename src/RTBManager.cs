@@ -66,11 +66,11 @@ public class RTBManager {
 		switch(requestedAdType) {
 			case AdFormat.INTERSTITIAL:
 				scene.interstitialLoadState = RequestState.Failed;
-				ObveRia.Instance.onGetRTBFail(requestedAdType, sceneIndex);
+				ConsoliAds.Instance.onGetRTBFail(requestedAdType, sceneIndex);
 				break;
 			case AdFormat.REWARDED:
 				scene.rewardedLoadState = RequestState.Failed;
-				ObveRia.Instance.onGetRTBFail(requestedAdType, sceneIndex);
+				ConsoliAds.Instance.onGetRTBFail(requestedAdType, sceneIndex);
 				break;
 		}
 	}
@@ -81,11 +81,11 @@ public class RTBManager {
 		switch(requestedAdType) {
 			case AdFormat.INTERSTITIAL:
                 scene.interstitialLoadState = RequestState.Completed;
-				ObveRia.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
+				ConsoliAds.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
 				break;
 			case AdFormat.REWARDED:
                 scene.rewardedLoadState = RequestState.Completed;
-				ObveRia.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
+				ConsoliAds.Instance.onGetRTBSuccess(requestedAdType, sceneIndex, caScene);
 				break;
 		}
 	}

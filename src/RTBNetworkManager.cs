@@ -20,11 +20,11 @@ public class RTBNetworkManager {
 	}		
 
 	/// <summary>
-	/// The coroutine runs on the ObveRia behaviour, so it stops if that object is deactivated or
+	/// The coroutine runs on the ConsoliAds behaviour, so it stops if that object is deactivated or
 	/// destroyed.
 	/// </summary>
 	public void SendPostRequest(AdFormat requestedAdType, int sceneIndex, PlaceholderName sceneID) {
-        ObveRia.Instance.StartCoroutine (getAdNetworksListFromAPI (requestedAdType ,sceneIndex, sceneID));
+        ConsoliAds.Instance.StartCoroutine (getAdNetworksListFromAPI (requestedAdType ,sceneIndex, sceneID));
 	}
 
     /// <summary>
@@ -41,11 +41,11 @@ public class RTBNetworkManager {
 
 	private IEnumerator getAdNetworksListFromAPI(AdFormat requestedAdType ,int sceneIndex, PlaceholderName sceneID) {
 		var strJson = new JSONClass();
-        strJson.Add("package", ObveRia.Instance.bundleIdentifier.ToString());
+        strJson.Add("package", ConsoliAds.Instance.bundleIdentifier.ToString());
         strJson.Add("sdkVersion", "90");		
         // An unset region is sent as an empty string.
         strJson["region"] = PlayerPrefs.GetString("ObveRia_Region", string.Empty);
-		strJson["store"].AsInt = (int)ObveRia.Instance.platform;
+		strJson["store"].AsInt = (int)ConsoliAds.Instance.platform;
 		strJson["sceneID"].AsInt = (int)sceneID;
 		strJson["adType"].AsInt = (int)requestedAdType;	
 		string compressedJson = CAAdnetworkUtils.CompressJson (strJson.ToString ());

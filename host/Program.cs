@@ -1,0 +1,133 @@
+// The start: does Unity's part for the game. It sets the app's identity, registers the scenes, loads the first one,
+// then reads one command a line from standard input and prints what happens.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public const string PackageId = "com.pelderix.grand.city.rescue.flyingrobot";
+
+	public static void Main (string[] args)
+	{
+		int at = Array.IndexOf (args, "--prefs");
+		Start (at >= 0 && at + 1 < args.Length ? args [at + 1] : Path.Combine (AppContext.BaseDirectory, "prefs.json"));
+		string line;
+		while ((line = Console.ReadLine ()) != null && Do (line))
+			;
+	}
+
+	/// <summary>Loads the first scene, which passes on to "GamePlay", and lets a few frames run.</summary>
+	public static void Start (string prefsPath)
+	{
+		Application.identifier = PackageId;
+		Application.productName = "Flying Robot Rescue";
+		PlayerPrefs.path = prefsPath;
+		Scenes.Register ();
+		Engine.LoadScene (0);
+		Engine.Run (0.2f);
+	}
+
+	/// <summary>Runs one command; false on quit.</summary>
+	public static bool Do (string line)
+	{
+		string[] w = line.Trim ().Split (new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0)
+			return true;
+		switch (w [0]) {
+		case "quit":
+			foreach (GameObject o in Engine.Roots ())
+				o.SendMessage ("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+			return false;
+		case "wait":
+			Engine.Run (w.Length > 1 && float.TryParse (w [1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s) ? s : 1f);
+			return true;
+		case "key":
+			if (w.Length > 1 && Enum.TryParse (w [1], out KeyCode key))
+				Engine.PressKey (key);
+			else
+				Console.WriteLine ("! no such key");
+			Engine.Step ();
+			return true;
+		case "prefs":
+			foreach (var p in PlayerPrefs.Entries ().OrderBy (p => p.Key))
+				Console.WriteLine (p.Key + " = " + p.Value);
+			return true;
+		case "show":
+			Show (w.Length > 1 ? Engine.Find (w [1]) : null, w.Length > 1 ? 99 : 1, "");
+			return true;
+		}
+		GameObject target = w.Length > 1 ? Engine.Find (w [1]) : null;
+		if (target == null) {
+			Console.WriteLine ("! no object " + (w.Length > 1 ? w [1] : "named"));
+			return true;
+		}
+		switch (w [0]) {
+		case "tap":
+			if (!target.activeInHierarchy)
+				Console.WriteLine ("! " + w [1] + " is not shown");
+			else if (target.GetComponent<Selectable> () != null && !target.GetComponent<Selectable> ().interactable)
+				Console.WriteLine ("! " + w [1] + " can't be pressed now");
+			else
+				Send (target, w);
+			break;
+		case "send":
+			Send (target, w);
+			break;
+		case "goto":
+			GameObject player = GameObject.FindWithTag ("Player");
+			if (player == null) {
+				Console.WriteLine ("! no player");
+				return true;
+			}
+			player.transform.position = target.transform.position;
+			break;
+		case "aim":
+			Scenes.Aim (target);
+			break;
+		default:
+			Console.WriteLine ("! unknown command " + w [0]);
+			return true;
+		}
+		Engine.Step ();
+		return true;
+	}
+
+	static void Send (GameObject target, string[] w)
+	{
+		if (w.Length < 3 || !target.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethod (w [2]) != null))
+			Console.WriteLine ("! " + target.name + " has no method " + (w.Length > 2 ? w [2] : ""));
+		else
+			target.SendMessage (w [2], w.Length > 3 ? w [3] : null);
+	}
+
+	/// <summary>What is active, with what each shows, to the given depth.</summary>
+	static void Show (GameObject from, int depth, string indent)
+	{
+		foreach (GameObject o in from == null ? Engine.Roots () : new[] { from }) {
+			if (!o.activeInHierarchy && from == null)
+				continue;
+			Console.WriteLine (indent + o.name + (o.activeSelf ? "" : " (hidden)") + Describe (o));
+			if (depth > 0)
+				foreach (Transform c in o.transform)
+					if (c.gameObject.activeSelf)
+						Show (c.gameObject, depth - 1, indent + "  ");
+		}
+	}
+
+	static string Describe (GameObject o)
+	{
+		string s = "";
+		foreach (Component c in o.GetComponents<Component> ()) {
+			if (c is Text t) s += " text=\"" + t.text + "\"";
+			else if (c is Image i && i.fillAmount != 1f) s += " fill=" + i.fillAmount.ToString ("0.00");
+			else if (c is Slider sl) s += " value=" + sl.value.ToString ("0.00");
+			else if (c is Selectable b && !b.interactable) s += " (disabled)";
+			else if (c is AudioSource a && a.isPlaying) s += " (playing)";
+			else if (c is Animation an && an.isPlaying) s += " (animating)";
+		}
+		return s;
+	}
+}

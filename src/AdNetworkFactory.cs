@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Builds the adapters with their ids. setupAdNetworkIDs must run before any instance is made.
+/// </summary>
+public class AdNetworkFactory {
+
+	// CAInspectorAdNetworkIDs field names without their store prefix, for appID, adUnitID, appKey
+	// and extraID_1 in that order; "" leaves the id empty.
+	private static readonly Dictionary<AdNetworkName, string[]> idFields = new Dictionary<AdNetworkName, string[]> {
+		{ AdNetworkName.CONSOLIADS, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
+		{ AdNetworkName.CONSOLIADSREWARDEDVIDEO, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
+		{ AdNetworkName.ADMOBINTERSTITIAL, new string[] { "AdmobAppID", "AdmobInterstitialAdUnitID", "", "" } },
+		{ AdNetworkName.ADMOBREWARDEDVIDEO, new string[] { "AdmobAppID", "AdmobRewardedVideoAdUnitID", "", "" } },
+		{ AdNetworkName.ADMOBBANNER, new string[] { "AdmobAppID", "AdmobBannerAdUnitID", "", "" } },
+		{ AdNetworkName.ADMOBNATIVEAD, new string[] { "AdmobAppID", "AdmobNativeAdUnitID", "", "" } },
+		{ AdNetworkName.CHARTBOOST, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
+		{ AdNetworkName.CHARTBOOSTREWARDEDVIDEO, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
+		{ AdNetworkName.CHARTBOOSTMOREAPPS, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
+		{ AdNetworkName.LEADBOLTINTERSTITIAL, new string[] { "", "", "LeadboltAppKey", "" } },
+		{ AdNetworkName.LEADBOLTREWARDEDVIDEO, new string[] { "", "", "LeadboltAppKey", "" } },
+		{ AdNetworkName.HEYZAPINTERSTITIAL, new string[] { "HeyzapID", "", "", "" } },
+		{ AdNetworkName.HEYZAPVIDEO, new string[] { "HeyzapID", "", "", "" } },
+		{ AdNetworkName.REVMOBFULLSCREEN, new string[] { "RevmobMediaID", "", "", "" } },
+		{ AdNetworkName.REVMOBVIDEO, new string[] { "RevmobMediaID", "", "", "" } },
+		{ AdNetworkName.REVMOBREWARDEDVIDEO, new string[] { "RevmobMediaID", "", "", "" } },
+		{ AdNetworkName.UNITYADS, new string[] { "UnityadsAppID", "", "", "" } },
+		{ AdNetworkName.UNITYADSREWARDEDVIDEO, new string[] { "UnityadsAppID", "", "", "" } },
+		{ AdNetworkName.ADCOLONY, new string[] { "AdcolonyAppID", "AdcolonyInterstitialZoneID", "", "" } },
+		{ AdNetworkName.ADCOLONYREWARDEDVIDEO, new string[] { "AdcolonyAppID", "AdcolonyRewardedZoneID", "", "" } },
+		{ AdNetworkName.SUPERSONICINTERSTITIAL, new string[] { "", "", "SupersonicAppKey", "" } },
+		{ AdNetworkName.SUPERSONICOFFERWALL, new string[] { "", "", "SupersonicAppKey", "" } },
+		{ AdNetworkName.SUPERSONICREWARDEDVIDEO, new string[] { "", "", "SupersonicAppKey", "" } },
+		{ AdNetworkName.APPLOVININTERSTITIAL, new string[] { "ApplovinID", "", "", "" } },
+		{ AdNetworkName.APPLOVINREWARDEDVIDEO, new string[] { "ApplovinID", "", "", "" } },
+		{ AdNetworkName.APPLOVINBANNER, new string[] { "ApplovinID", "", "", "" } },
+		{ AdNetworkName.VUNGLEADS, new string[] { "VungleID", "VunglePlacementName", "", "" } },
+		{ AdNetworkName.TAPJOYADS, new string[] { "TapJoyID", "TapJoyPlacement", "", "" } },
+		{ AdNetworkName.MOBVISTAINTERSTITIAL, new string[] { "MobVistaAppID", "MobVistaInterstitialID", "MobVistaAppKey", "" } },
+		{ AdNetworkName.MOBVISTAREWARDEDVIDEO, new string[] { "MobVistaAppID", "MobVistaVideoID", "MobVistaAppKey", "" } },
+		{ AdNetworkName.FACEBOOKINTERSTITIAL, new string[] { "", "FacebookInterstitialUnitId", "", "" } },
+		{ AdNetworkName.FACEBOOKREWARDEDVIDEO, new string[] { "", "FacebookRewardedUnitId", "", "" } },
+		{ AdNetworkName.FACEBOOKBANNER, new string[] { "", "FacebookBannerId", "", "" } },
+		{ AdNetworkName.FACEBOOKNATIVE, new string[] { "", "FacebookNativeId", "", "" } },
+		{ AdNetworkName.STARTAPPINTERSTITIAL, new string[] { "StartappApplicationId", "", "", "StartappDeveloperId" } },
+		{ AdNetworkName.STARTAPPREWARDEDVIDEO, new string[] { "StartappApplicationId", "", "", "StartappDeveloperId" } },
+		{ AdNetworkName.KIDOZINTERSTITIAL, new string[] { "KidozPubId", "", "KidozSecToken", "" } },
+		{ AdNetworkName.KIDOZREWARDEDVIDEO, new string[] { "KidozPubId", "", "KidozSecToken", "" } },
+		{ AdNetworkName.MOPUBINTERSTITIAL, new string[] { "", "MopubIntesrstialAdUnit", "", "" } },
+		{ AdNetworkName.MOPUBREWARDEDVIDEO, new string[] { "", "MopubRewardedAdUnit", "", "" } },
+	};
+
+	private static readonly string[] storePrefixes = { "gp", "am", "as" };
+
+	private Dictionary<AdNetworkName, Dictionary<string, string>> adNetworkIDs = new Dictionary<AdNetworkName, Dictionary<string, string>> ();
+
+	/// <summary>
+	/// Reads each network's ids from ConsoliAds' inspector ids, in the block of its store platform.
+	/// </summary>
+	public void setupAdNetworkIDs () {
+		CAInspectorAdNetworkIDs inspectorIDs = ConsoliAds.Instance.adNetworkIDs;
+		string prefix = storePrefixes[(int)ConsoliAds.Instance.platform];
+		string[] keys = { CAConstants.ADAPP_ID, CAConstants.ADUNIT_ID, CAConstants.ADAPP_KEY, CAConstants.EXTRA_ID_1 };
+
+		foreach (KeyValuePair<AdNetworkName, string[]> entry in idFields) {
+			Dictionary<string, string> ids = new Dictionary<string, string> ();
+			for (int i = 0; i < keys.Length; i++) {
+				ids[keys[i]] = entry.Value[i] == "" ? "" : (string)typeof(CAInspectorAdNetworkIDs).GetField (prefix + entry.Value[i]).GetValue (inspectorIDs);
+			}
+			adNetworkIDs[entry.Key] = ids;
+		}
+	}
+
+	/// <summary>
+	/// Interstitial and rewarded adapters; null for a network with no adapter class.
+	/// </summary>
+	public AdNetwork getAdNetworkInstance (AdNetworkName networkName) {
+		switch (networkName) {
+		case AdNetworkName.ADMOBINTERSTITIAL:
+			return setup (new CAAdmobInterstitial (), networkName, AdFormat.INTERSTITIAL, true);
+		case AdNetworkName.ADMOBREWARDEDVIDEO:
+			return setup (new CAAdmobRewardedVideo (), networkName, AdFormat.REWARDED, true);
+		case AdNetworkName.FACEBOOKINTERSTITIAL:
+			return setup (new CAFacebookInterstitial (), networkName, AdFormat.INTERSTITIAL, true);
+		case AdNetworkName.FACEBOOKREWARDEDVIDEO:
+			return setup (new CAFacebookRewardedVideo (), networkName, AdFormat.REWARDED, true);
+		case AdNetworkName.CONSOLIADS:
+			return setup (new CAInterstitial (), networkName, AdFormat.INTERSTITIAL, false);
+		case AdNetworkName.CONSOLIADSREWARDEDVIDEO:
+			return setup (new CARewardedVideo (), networkName, AdFormat.REWARDED, false);
+		}
+		return null;
+	}
+
+	public AdNetwork getBannerInstance (AdNetworkName networkName) {
+		switch (networkName) {
+		case AdNetworkName.ADMOBBANNER:
+			return setup (new CAAdmobBannerAd (), networkName, AdFormat.BANNER, false);
+		case AdNetworkName.FACEBOOKBANNER:
+			return setup (new CAFacebookBannerAd (), networkName, AdFormat.BANNER, false);
+		}
+		return null;
+	}
+
+	public AdNetwork getNativeAdInstance (AdNetworkName networkName) {
+		switch (networkName) {
+		case AdNetworkName.ADMOBNATIVEAD:
+			return setup (new CAAdmobNative (), networkName, AdFormat.NATIVE, false);
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// hasRequestCallback is set for adapters that report their loads, so a show waits for one.
+	/// </summary>
+	private AdNetwork setup (AdNetwork adNetwork, AdNetworkName networkName, AdFormat format, bool hasRequestCallback) {
+		adNetwork.networkName = networkName;
+		adNetwork.format = format;
+		adNetwork.adIDs = adNetworkIDs[networkName];
+		adNetwork.hasRequestCallback = hasRequestCallback;
+		return adNetwork;
+	}
+}

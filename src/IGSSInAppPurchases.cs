@@ -1,0 +1,6 @@
+public interface IGSSInAppPurchases {
+
+	void PurchaseSuccessful (string id);
+
+	void PurchaseFailed (string id);
+}

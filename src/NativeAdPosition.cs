@@ -1,0 +1,5 @@
+public enum NativeAdPosition
+{
+		Top = 0,
+		Bottom = 1,
+}

@@ -1,0 +1,41 @@
+// Stands in for the Audience Network rewarded video: it loads on the next frame; Show logs its impression and closes.
+using System;
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+	public class RewardedVideoAd
+	{
+		public event Action RewardedVideoAdDidLoad;
+		public event Action<string> RewardedVideoAdDidFailWithError;
+		public event Action RewardedVideoAdWillLogImpression;
+		public event Action RewardedVideoAdDidClick;
+		public event Action RewardedVideoAdDidClose;
+
+		readonly string placementId;
+		bool loaded;
+
+		public RewardedVideoAd (string placementId) { this.placementId = placementId; }
+
+		public void Register (GameObject gameObject) { }
+
+		public void LoadAd ()
+		{
+			NextFrame.Run (() => {
+				loaded = true;
+				RewardedVideoAdDidLoad?.Invoke ();
+			});
+		}
+
+		public bool Show ()
+		{
+			if (!loaded)
+				return false;
+			loaded = false;
+			Debug.Log ("Audience Network showed a rewarded video: " + placementId);
+			RewardedVideoAdWillLogImpression?.Invoke ();
+			RewardedVideoAdDidClose?.Invoke ();
+			return true;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stands in for the Unity.IO.Compression library's GZipStream and CompressionMode, handing on to System.IO.Compression.
+using System.IO;
+
+namespace Unity.IO.Compression {
+	public enum CompressionMode { Decompress, Compress }
+
+	public class GZipStream : System.IO.Compression.GZipStream {
+		public GZipStream (Stream stream, CompressionMode mode, bool leaveOpen = false)
+			: base (stream, mode == CompressionMode.Compress ? System.IO.Compression.CompressionMode.Compress : System.IO.Compression.CompressionMode.Decompress, leaveOpen)
+		{
+		}
+	}
+}
