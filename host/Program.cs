@@ -95,12 +95,16 @@ public static class Program
 		return true;
 	}
 
+	/// <summary>Calls the method on the object, or on the nearest parent that has it, as a button's click does.</summary>
 	static void Send (GameObject target, string[] w)
 	{
-		if (w.Length < 3 || !target.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethod (w [2]) != null))
+		Transform t = target.transform;
+		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethod (w [2]) != null)))
+			t = t.parent;
+		if (t == null)
 			Console.WriteLine ("! " + target.name + " has no method " + (w.Length > 2 ? w [2] : ""));
 		else
-			target.SendMessage (w [2], w.Length > 3 ? w [3] : null);
+			t.gameObject.SendMessage (w [2], w.Length > 3 ? w [3] : null);
 	}
 
 	/// <summary>What is active, with what each shows, to the given depth.</summary>

@@ -3,9 +3,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using TorteTo;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -35,13 +33,6 @@ public static partial class Scenes
 	static T Ui<T> (string name, GameObject parent) where T : Component
 	{
 		return Obj (name, parent, true, typeof (T)).GetComponent<T> ();
-	}
-
-	/// <summary>The ad server's address: the one that the proxy setting names, as README's start command gives it.</summary>
-	static string ServerUrl ()
-	{
-		string proxy = Environment.GetEnvironmentVariable ("http_proxy");
-		return (string.IsNullOrEmpty (proxy) ? "http://127.0.0.1:8085" : proxy.TrimEnd ('/')) + "/";
 	}
 
 	static void BuildGamePlay ()
@@ -76,22 +67,7 @@ public static partial class Scenes
 		GameObject storeDialog = Obj ("Store", menu, false);
 		mm.storeDialogue = storeDialog;
 
-		GameObject promo = Obj ("CrossPromo", menu, true, typeof (Image));
-		var cross = promo.AddComponent<CustomCrossPromo> ();
-		cross.ApplicationPackage = Program.PackageId;
-
-		GameObject form = Obj ("Subscribe", menu);
-		var subscribe = form.AddComponent<Subscribe> ();
-		subscribe.SubscribeButton = Btn ("Register", form);
-		subscribe.Window = Obj ("Window", form, false);
-		subscribe.ErrorMessage = Obj ("ErrorMessage", subscribe.Window, false, typeof (Text));
-		Ui<Text> ("Detail", subscribe.ErrorMessage);
-		subscribe.SubmitButton = Btn ("Submit", subscribe.Window);
-		subscribe.BackgroundWorking = Obj ("Working", subscribe.Window, false);
-		Ui<InputField> ("Name", subscribe.Window);
-		Ui<InputField> ("Email", subscribe.Window);
-		Ui<Dropdown> ("Age", subscribe.Window);
-		Ui<Dropdown> ("Gender", subscribe.Window);
+		BuildPromo (menu);
 
 		// Level selection: the mode screen, the simple levels 0-16 and the contracts, the robot-war levels 17-20.
 		GameObject ls = Obj ("LevelSelection", null, false);
@@ -176,41 +152,5 @@ public static partial class Scenes
 		GameObject card = Btn ("Level" + level, parent);
 		Obj ("Lock", card);
 		Obj ("LockImage", card);
-	}
-
-	/// <summary>The ad layer, consent, billing, sign-in and the ad server's network layer, kept across loads.</summary>
-	static GameObject BuildServices ()
-	{
-		GameObject ads = Obj ("ConsoliAds", null, false);
-		var ca = ads.AddComponent<ConsoliAds> ();
-		ca.bundleIdentifier = Program.PackageId;
-		ca.platform = StorePlatform.GooglePlay;
-		ca.showAdMechanism = ConsoliAdsShowAdMechanism.Priority;
-		ca.rateUsURL = "https://play.google.com/store/apps/details?id=" + Program.PackageId;
-		ca.supportEmail = "support@exampledevhouse.example";
-		ca.moreFunURL = "https://play.google.com/store/apps/developer?id=ExampleDevHouse";
-		ca.adNetworkIDs = new CAInspectorAdNetworkIDs {
-			gpAdmobAppID = "admob-app", gpAdmobBannerAdUnitID = "admob-banner", gpAdmobInterstitialAdUnitID = "admob-interstitial",
-			gpAdmobRewardedVideoAdUnitID = "admob-rewarded", gpAdmobNativeAdUnitID = "admob-native",
-			gpFacebookBannerId = "fb-banner", gpFacebookInterstitialUnitId = "fb-interstitial", gpFacebookRewardedUnitId = "fb-rewarded",
-			gpFacebookNativeId = "fb-native", gpConsoliadsAppKey = "consoli-app",
-		};
-		var both = new[] { AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.FACEBOOKINTERSTITIAL };
-		var videos = new[] { AdNetworkNameRewardedVideo.ADMOBREWARDEDVIDEO, AdNetworkNameRewardedVideo.FACEBOOKREWARDEDVIDEO };
-		ca.scenes = Enum.GetValues (typeof (PlaceholderName)).Cast<PlaceholderName> ().Where (p => p >= 0).Select (p => new CAScene {
-			placeholderName = p,
-			interstitialAndVideoDetails = new CAInterstitialMediationDetails { networkList = both },
-			rewardedVideoDetails = new CARewardedVideoMediationDetails { networkList = videos },
-			nativeDetails = new CANativeMediationDetails (),
-			bannerDetails = new CABannerMediationDetails { enabled = true, adType = AdNetworkNameBanner.ADMOBBANNER, position = BannerPosition.Top },
-		}).ToArray ();
-
-		Obj ("Consent").AddComponent<GDPRConsent> ();
-		var iap = Obj ("InAppPurchases").AddComponent<PELDERIXInAppPurchases> ();
-		iap.SKUS = new[] { "remove_ads", "double_time", "double_stamina", "double_health", "unlock_everything", "unlock_all_levels", "unlock_all_robots" }
-			.Select (id => new SKU { ID = "com.pelderix.grand.city.rescue.flyingrobot." + id, productType = ProductType.NonConsumable }).ToList ();
-		Obj ("GameCenter").AddComponent<GoogleGameCenter> ();
-		Obj ("NetworkLayer").AddComponent<NetworkLayer> ().serverUrl = ServerUrl ();
-		return ads;
 	}
 }
