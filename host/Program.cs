@@ -70,7 +70,7 @@ public static class Program
 				Console.WriteLine ("! " + w [1] + " is not shown");
 			else if (target.GetComponent<Selectable> () != null && !target.GetComponent<Selectable> ().interactable)
 				Console.WriteLine ("! " + w [1] + " can't be pressed now");
-			else
+			else if (!Enter (target, w))
 				Send (target, w);
 			break;
 		case "send":
@@ -99,12 +99,30 @@ public static class Program
 	static void Send (GameObject target, string[] w)
 	{
 		Transform t = target.transform;
-		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethod (w [2]) != null)))
+		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethods ().Any (m => m.Name == w [2]))))
 			t = t.parent;
 		if (t == null)
 			Console.WriteLine ("! " + target.name + " has no method " + (w.Length > 2 ? w [2] : ""));
 		else
 			t.gameObject.SendMessage (w [2], w.Length > 3 ? w [3] : null);
+	}
+
+	/// <summary>Typing into a field or moving a slider or drop-down: "value" or "text" and what to set.</summary>
+	static bool Enter (GameObject target, string[] w)
+	{
+		if (w.Length < 4)
+			return false;
+		float.TryParse (w [3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float number);
+		if (w [2] == "value" && target.GetComponent<Slider> () is Slider slider && slider != null)
+			slider.value = number;
+		else if (w [2] == "value" && target.GetComponent<Dropdown> () is Dropdown drop && drop != null)
+			drop.value = (int)number;
+		else if (w [2] == "text" && target.GetComponent<InputField> () is InputField field && field != null) {
+			field.text = w [3];
+			field.onEndEdit.Invoke (w [3]);
+		} else
+			return false;
+		return true;
 	}
 
 	/// <summary>What is active, with what each shows, to the given depth.</summary>

@@ -80,9 +80,9 @@ public static partial class Scenes
 		lss.levelSelectionCam = lsCam;
 		lss.ModeSelection = Obj ("ModeSelection", ls, false);
 		Btn ("Simple", lss.ModeSelection);
-		Btn ("Contracts", lss.ModeSelection);
 		lss.simpleLevels = Obj ("SimpleLevels", ls, false);
 		lss.contractLevels = Obj ("ContractLevels", ls, false);
+		Btn ("Contracts", lss.simpleLevels);
 		lss.tickImage = Obj ("Tick", ls, false);
 		lss.unlockAllButton = Btn ("UnlockAll", lss.simpleLevels);
 		lss.unlockAllButton2 = Btn ("UnlockAll2", lss.contractLevels);

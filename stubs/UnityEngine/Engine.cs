@@ -213,7 +213,10 @@ namespace UnityEngine
 				if (t != null && (includeInactive || t.gameObject.activeInHierarchy))
 					return t.gameObject;
 			}
-			return includeInactive && parts.Length == 1 ? objects.FirstOrDefault (o => o.name == path) : null;
+			if (!includeInactive)
+				return null;
+			GameObject first = objects.FirstOrDefault (o => o.name == parts [0]);
+			return first == null || parts.Length == 1 ? first : first.transform.Find (string.Join ("/", parts.Skip (1)))?.gameObject;
 		}
 
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo> ();

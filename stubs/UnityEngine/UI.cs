@@ -62,12 +62,30 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
+		public class SubmitEvent : UnityEvent<string> { }
+
 		public string text = "";
+		public SubmitEvent onEndEdit = new SubmitEvent ();
 	}
 
 	public class Dropdown : Selectable
 	{
-		public int value;
+		public class DropdownEvent : UnityEvent<int> { }
+
+		int current;
+		public DropdownEvent onValueChanged = new DropdownEvent ();
+
+		public int value
+		{
+			get { return current; }
+			set
+			{
+				if (value == current)
+					return;
+				current = value;
+				onValueChanged.Invoke (value);
+			}
+		}
 	}
 }
 
