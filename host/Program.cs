@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -71,10 +72,10 @@ public static class Program
 			else if (target.GetComponent<Selectable> () != null && !target.GetComponent<Selectable> ().interactable)
 				Console.WriteLine ("! " + w [1] + " can't be pressed now");
 			else if (!Enter (target, w))
-				Send (target, w);
+				Send (target, w, BindingFlags.Public);
 			break;
 		case "send":
-			Send (target, w);
+			Send (target, w, BindingFlags.Public | BindingFlags.NonPublic);
 			break;
 		case "goto":
 			GameObject player = GameObject.FindWithTag ("Player");
@@ -96,10 +97,10 @@ public static class Program
 	}
 
 	/// <summary>Calls the method on the object, or on the nearest parent that has it, as a button's click does.</summary>
-	static void Send (GameObject target, string[] w)
+	static void Send (GameObject target, string[] w, BindingFlags access)
 	{
 		Transform t = target.transform;
-		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethods ().Any (m => m.Name == w [2]))))
+		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethods (access | BindingFlags.Instance).Any (m => m.Name == w [2]))))
 			t = t.parent;
 		if (t == null)
 			Console.WriteLine ("! " + target.name + " has no method " + (w.Length > 2 ? w [2] : ""));

@@ -7,7 +7,7 @@ public class AdNetworkFactory {
 
 	// CAInspectorAdNetworkIDs field names without their store prefix, for appID, adUnitID, appKey
 	// and extraID_1 in that order; "" leaves the id empty.
-	private static readonly Dictionary<AdNetworkName, string[]> idFields = new Dictionary<AdNetworkName, string[]> {
+	private Dictionary<AdNetworkName, string[]> idFields = new Dictionary<AdNetworkName, string[]> {
 		{ AdNetworkName.CONSOLIADS, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
 		{ AdNetworkName.CONSOLIADSREWARDEDVIDEO, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
 		{ AdNetworkName.ADMOBINTERSTITIAL, new string[] { "AdmobAppID", "AdmobInterstitialAdUnitID", "", "" } },

@@ -24,15 +24,24 @@ public static class Play
 				.Where (f => !f.IsLiteral).ToDictionary (f => f, f => f.GetValue (null));
 		foreach (var f in initial)
 			if (!f.Key.IsInitOnly)
-				f.Key.SetValue (null, f.Value);
-			else if (f.Value is System.Collections.IDictionary d)
-				d.Clear ();
+				f.Key.SetValue (null, Fresh (f.Value));
+			else
+				f.Value?.GetType ().GetMethod ("Clear", Type.EmptyTypes)?.Invoke (f.Value, null);
 		prefs = prefs ?? Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid () + ".json");
 		if (!keepPrefs)
 			File.Delete (prefs);
 		output = new StringWriter ();
 		Console.SetOut (output);
 		Program.Start (prefs);
+	}
+
+	/// <summary>A new object in place of one of the game's or the stand-ins' own, as a new run would make.</summary>
+	static object Fresh (object value)
+	{
+		Type t = value?.GetType ();
+		bool own = t != null && (t.Assembly == typeof (GameManager).Assembly || t.Assembly == typeof (Engine).Assembly);
+		return own && !(value is UnityEngine.Object) && t.GetConstructor (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+			? Activator.CreateInstance (t, true) : value;
 	}
 
 	/// <summary>Runs the commands and returns what they printed.</summary>

@@ -6,7 +6,7 @@ namespace GoogleMobileAds.Api
 {
 	public class RewardBasedVideoAd
 	{
-		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
+		public static RewardBasedVideoAd Instance = new RewardBasedVideoAd ();
 
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;

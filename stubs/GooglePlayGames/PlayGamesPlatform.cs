@@ -6,7 +6,7 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform : ISocialPlatform
 	{
-		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform ();
+		public static PlayGamesPlatform Instance = new PlayGamesPlatform ();
 
 		public static void Activate ()
 		{

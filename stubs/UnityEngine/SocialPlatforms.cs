@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Social
 	{
-		internal static readonly LocalUser player = new LocalUser ();
+		internal static LocalUser player = new LocalUser ();
 		internal static readonly Dictionary<string, long> scores = new Dictionary<string, long> ();
 		internal static readonly Dictionary<string, double> achievements = new Dictionary<string, double> ();
 
