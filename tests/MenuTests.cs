@@ -137,11 +137,10 @@ public class MenuTests
 	[Fact]
 	public void LeaderboardSignsInAndReportsTheLifetimeCoins ()
 	{
-		string prefs = Path.GetTempFileName ();
-		Play.Start (prefs);
+		Play.Start ();
 		PlayerPrefs.SetInt (MyPlayerPrefs.totalCoinsEarned, 120);
 		Assert.Contains ("Signed In...", Play.Do ("tap MainMenu ShowLeaderBoard"));
-		Restart (prefs);
+		Play.Do ("tap MainMenu AboutUsClicked", "tap AboutUs BackButtonClicked", "wait 0.1");
 		Assert.Contains ("120", Play.Do ("tap MainMenu ShowLeaderBoard"));
 		Assert.Contains ("Achievements", Play.Do ("tap MainMenu ShowAcheivements"));
 	}
