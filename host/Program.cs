@@ -15,6 +15,9 @@ public static class Program
 	{
 		int at = Array.IndexOf (args, "--prefs");
 		Start (at >= 0 && at + 1 < args.Length ? args [at + 1] : Path.Combine (AppContext.BaseDirectory, "prefs.json"));
+		at = Array.IndexOf (args, "--mechanism");
+		if (at >= 0 && at + 1 < args.Length)
+			ConsoliAds.Instance.showAdMechanism = (ConsoliAdsShowAdMechanism)Enum.Parse (typeof (ConsoliAdsShowAdMechanism), args [at + 1]);
 		string line;
 		while ((line = Console.ReadLine ()) != null && Do (line))
 			;

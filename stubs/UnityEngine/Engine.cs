@@ -57,6 +57,7 @@ namespace UnityEngine
 			objects.Clear (); coroutines.Clear (); invokes.Clear (); keys.Clear (); doomed.Clear (); errors.Clear ();
 			scenes.Clear (); sceneOrder.Clear (); touching.Clear ();
 			pendingScene = activeScene = null;
+			pendingRequests = 0;
 			Time.Reset ();
 		}
 
