@@ -99,16 +99,19 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>Calls the method on the object, or on the nearest parent that has it, as a button's click does.</summary>
+	/// <summary>Calls the method on the object, or on the nearest parent that has it, or else on whatever object has
+	/// it, as a button's click does.</summary>
 	static void Send (GameObject target, string[] w, BindingFlags access)
 	{
+		Func<GameObject, bool> has = o => w.Length > 2 && o.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethods (access | BindingFlags.Instance).Any (m => m.Name == w [2]));
 		Transform t = target.transform;
-		while (t != null && (w.Length < 3 || !t.GetComponents<MonoBehaviour> ().Any (b => b.GetType ().GetMethods (access | BindingFlags.Instance).Any (m => m.Name == w [2]))))
+		while (t != null && !has (t.gameObject))
 			t = t.parent;
-		if (t == null)
+		GameObject receiver = t != null ? t.gameObject : Engine.Roots ().SelectMany (r => r.GetComponentsInChildren<Transform> (true)).Select (c => c.gameObject).FirstOrDefault (has);
+		if (receiver == null)
 			Console.WriteLine ("! " + target.name + " has no method " + (w.Length > 2 ? w [2] : ""));
 		else
-			t.gameObject.SendMessage (w [2], w.Length > 3 ? w [3] : null);
+			receiver.SendMessage (w [2], w.Length > 3 ? w [3] : null);
 	}
 
 	/// <summary>Typing into a field or moving a slider or drop-down: "value" or "text" and what to set.</summary>

@@ -1,5 +1,5 @@
-// Scene "GamePlay", its services: the ad layer with its placeholders and networks, consent, billing, sign-in and the
-// ad server's network layer.
+// Scene "GamePlay", its services: the ad layer with its placeholders and networks, consent, billing, sign-in, the
+// ad server's network layer and the ad test panel.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +14,7 @@ public static partial class Scenes
 		return (string.IsNullOrEmpty (proxy) ? "http://127.0.0.1:8085" : proxy.TrimEnd ('/')) + "/";
 	}
 
-	/// <summary>The ad layer, consent, billing, sign-in and the ad server's network layer, kept across loads.</summary>
+	/// <summary>The ad layer, consent, billing, sign-in and the ad server's network layer, kept across loads; the ad test panel.</summary>
 	static GameObject BuildServices ()
 	{
 		GameObject ads = Obj ("ConsoliAds", null, false);
@@ -47,6 +47,8 @@ public static partial class Scenes
 			.Select (id => new SKU { ID = "com.pelderix.grand.city.rescue.flyingrobot." + id, productType = ProductType.NonConsumable }).ToList ();
 		Obj ("GameCenter").AddComponent<GoogleGameCenter> ();
 		Obj ("NetworkLayer").AddComponent<NetworkLayer> ().serverUrl = ServerUrl ();
+		var adTest = Obj ("AdTest").AddComponent<exampleScript> ();
+		adTest.facebookNativeAdPanel = Obj ("NativeAd", adTest.gameObject, false);
 		return ads;
 	}
 }

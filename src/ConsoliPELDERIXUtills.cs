@@ -94,7 +94,7 @@ public class ConsoliPELDERIXUtills{
 		string body = "Issues With: " + Application.productName + " Platform: " + Application.platform;
 		subject = MyEscapeURL (subject);
 		body = MyEscapeURL (body);
-		Application.OpenURL ("mailto:" + email + "?subject=" + body +"&body=" + subject);
+		Application.OpenURL ("mailto:" + email + "?subject=" + subject +"&body=" + body);
 	}
 
 	public static string MyEscapeURL (string url)

@@ -5,7 +5,7 @@ public class MyPlayerPrefs : MonoBehaviour {
 	public static string fxValue = "fxValue";
 	public static string LevelsUnlocked = "LevelsUnlocked";
 	public static string isRocketLauncherPurchased = "isRocketLauncherPurchased";
-	public static string removeAds = "removeAds";
+	public static string removeAds = "RemoveAds";
 	public static string showTutorial = "showTutorial";
 	public static string coins = "coins";
 	public static string totalCoinsEarned = "totalCoinsEarned";

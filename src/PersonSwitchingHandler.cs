@@ -97,6 +97,7 @@ public class PersonSwitchingHandler : MonoBehaviour {
 	public void HidePersonInHand(){
 		level14PersonInHand.SetActive(false);
 		level15PersonInHand.SetActive(false);
+		level16PersonInHand.SetActive(false);
 	}
 
 }

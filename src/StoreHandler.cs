@@ -94,6 +94,7 @@ public class StoreHandler : MonoBehaviour , IGSSInAppPurchases {
 			// Grants remove ads, double time, double health, all levels and all four robots, and
 			// hides every related button.
 			unlockeverything.SetActive(false);
+			PlayerPrefs.SetInt (MyPlayerPrefs.unlockeverything, 1);
 			removeAdsButton.SetActive (false);
 			ConsoliPELDERIXUtills.removeAds();
 			CustomAnalytics.logDesignEvent ("Remove Ads Purchased");

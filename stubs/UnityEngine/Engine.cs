@@ -69,10 +69,7 @@ namespace UnityEngine
 			if (pendingScene != null)
 				DoLoad ();
 			Time.Advance (frameTime);
-			foreach (Behaviour b in Live ().Where (b => !b.started && b.awoken)) {
-				b.started = true;
-				Call (b, "Start", null);
-			}
+			StartPending ();
 			Physics.Step ();
 			foreach (Behaviour b in Live ())
 				Call (b, "Update", null);
@@ -90,6 +87,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList ())
 				if (coroutines.Contains (c) && c.Ready ())
 					Advance (c);
+			StartPending ();
 			foreach (Behaviour b in Live ())
 				Call (b, "LateUpdate", null);
 			foreach (var d in doomed.Where (d => Time.time >= d.at).ToList ()) {
@@ -97,6 +95,15 @@ namespace UnityEngine
 				Destroy (d.obj);
 			}
 			keys.Clear ();
+		}
+
+		/// <summary>Start for each script that has not had it, before its first Update or LateUpdate.</summary>
+		static void StartPending ()
+		{
+			foreach (Behaviour b in Live ().Where (b => !b.started && b.awoken)) {
+				b.started = true;
+				Call (b, "Start", null);
+			}
 		}
 
 		/// <summary>Frames for that many seconds of real (unscaled) time.</summary>
