@@ -153,6 +153,8 @@ public static class Program
 			if (c is Text t) s += " text=\"" + t.text + "\"";
 			else if (c is Image i && i.fillAmount != 1f) s += " fill=" + i.fillAmount.ToString ("0.00");
 			else if (c is Slider sl) s += " value=" + sl.value.ToString ("0.00");
+			else if (c is Dropdown d) s += " value=" + d.value;
+			else if (c is InputField f) s += " text=\"" + f.text + "\"";
 			else if (c is Selectable b && !b.interactable) s += " (disabled)";
 			else if (c is AudioSource a && a.isPlaying) s += " (playing)";
 			else if (c is Animation an && an.isPlaying) s += " (animating)";

@@ -38,6 +38,7 @@ public class AdNetwork {
 	}
 
 	public virtual void requestAd (PlaceholderName placeholder = PlaceholderName.None) {
+		loadAdForScene (placeholder);
 	}
 
 	public virtual void loadAdForScene (PlaceholderName placeholder = PlaceholderName.None) {
