@@ -5,8 +5,8 @@ using System.Collections.Generic;
 /// </summary>
 public class AdNetworkFactory {
 
-	// CAInspectorAdNetworkIDs field names without their store prefix, for appID, adUnitID, appKey
-	// and extraID_1 in that order; "" leaves the id empty.
+	// For each network with an adapter class, its CAInspectorAdNetworkIDs field names without their
+	// store prefix, for appID, adUnitID, appKey and extraID_1 in that order; "" leaves the id empty.
 	private Dictionary<AdNetworkName, string[]> idFields = new Dictionary<AdNetworkName, string[]> {
 		{ AdNetworkName.CONSOLIADS, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
 		{ AdNetworkName.CONSOLIADSREWARDEDVIDEO, new string[] { "ConsoliadsAppKey", "", "ConsoliadsAppKey", "" } },
@@ -14,40 +14,10 @@ public class AdNetworkFactory {
 		{ AdNetworkName.ADMOBREWARDEDVIDEO, new string[] { "AdmobAppID", "AdmobRewardedVideoAdUnitID", "", "" } },
 		{ AdNetworkName.ADMOBBANNER, new string[] { "AdmobAppID", "AdmobBannerAdUnitID", "", "" } },
 		{ AdNetworkName.ADMOBNATIVEAD, new string[] { "AdmobAppID", "AdmobNativeAdUnitID", "", "" } },
-		{ AdNetworkName.CHARTBOOST, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
-		{ AdNetworkName.CHARTBOOSTREWARDEDVIDEO, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
-		{ AdNetworkName.CHARTBOOSTMOREAPPS, new string[] { "ChartboostAppID", "", "ChartboostAppSignature", "" } },
-		{ AdNetworkName.LEADBOLTINTERSTITIAL, new string[] { "", "", "LeadboltAppKey", "" } },
-		{ AdNetworkName.LEADBOLTREWARDEDVIDEO, new string[] { "", "", "LeadboltAppKey", "" } },
-		{ AdNetworkName.HEYZAPINTERSTITIAL, new string[] { "HeyzapID", "", "", "" } },
-		{ AdNetworkName.HEYZAPVIDEO, new string[] { "HeyzapID", "", "", "" } },
-		{ AdNetworkName.REVMOBFULLSCREEN, new string[] { "RevmobMediaID", "", "", "" } },
-		{ AdNetworkName.REVMOBVIDEO, new string[] { "RevmobMediaID", "", "", "" } },
-		{ AdNetworkName.REVMOBREWARDEDVIDEO, new string[] { "RevmobMediaID", "", "", "" } },
-		{ AdNetworkName.UNITYADS, new string[] { "UnityadsAppID", "", "", "" } },
-		{ AdNetworkName.UNITYADSREWARDEDVIDEO, new string[] { "UnityadsAppID", "", "", "" } },
-		{ AdNetworkName.ADCOLONY, new string[] { "AdcolonyAppID", "AdcolonyInterstitialZoneID", "", "" } },
-		{ AdNetworkName.ADCOLONYREWARDEDVIDEO, new string[] { "AdcolonyAppID", "AdcolonyRewardedZoneID", "", "" } },
-		{ AdNetworkName.SUPERSONICINTERSTITIAL, new string[] { "", "", "SupersonicAppKey", "" } },
-		{ AdNetworkName.SUPERSONICOFFERWALL, new string[] { "", "", "SupersonicAppKey", "" } },
-		{ AdNetworkName.SUPERSONICREWARDEDVIDEO, new string[] { "", "", "SupersonicAppKey", "" } },
-		{ AdNetworkName.APPLOVININTERSTITIAL, new string[] { "ApplovinID", "", "", "" } },
-		{ AdNetworkName.APPLOVINREWARDEDVIDEO, new string[] { "ApplovinID", "", "", "" } },
-		{ AdNetworkName.APPLOVINBANNER, new string[] { "ApplovinID", "", "", "" } },
-		{ AdNetworkName.VUNGLEADS, new string[] { "VungleID", "VunglePlacementName", "", "" } },
-		{ AdNetworkName.TAPJOYADS, new string[] { "TapJoyID", "TapJoyPlacement", "", "" } },
-		{ AdNetworkName.MOBVISTAINTERSTITIAL, new string[] { "MobVistaAppID", "MobVistaInterstitialID", "MobVistaAppKey", "" } },
-		{ AdNetworkName.MOBVISTAREWARDEDVIDEO, new string[] { "MobVistaAppID", "MobVistaVideoID", "MobVistaAppKey", "" } },
 		{ AdNetworkName.FACEBOOKINTERSTITIAL, new string[] { "", "FacebookInterstitialUnitId", "", "" } },
 		{ AdNetworkName.FACEBOOKREWARDEDVIDEO, new string[] { "", "FacebookRewardedUnitId", "", "" } },
 		{ AdNetworkName.FACEBOOKBANNER, new string[] { "", "FacebookBannerId", "", "" } },
 		{ AdNetworkName.FACEBOOKNATIVE, new string[] { "", "FacebookNativeId", "", "" } },
-		{ AdNetworkName.STARTAPPINTERSTITIAL, new string[] { "StartappApplicationId", "", "", "StartappDeveloperId" } },
-		{ AdNetworkName.STARTAPPREWARDEDVIDEO, new string[] { "StartappApplicationId", "", "", "StartappDeveloperId" } },
-		{ AdNetworkName.KIDOZINTERSTITIAL, new string[] { "KidozPubId", "", "KidozSecToken", "" } },
-		{ AdNetworkName.KIDOZREWARDEDVIDEO, new string[] { "KidozPubId", "", "KidozSecToken", "" } },
-		{ AdNetworkName.MOPUBINTERSTITIAL, new string[] { "", "MopubIntesrstialAdUnit", "", "" } },
-		{ AdNetworkName.MOPUBREWARDEDVIDEO, new string[] { "", "MopubRewardedAdUnit", "", "" } },
 	};
 
 	private static readonly string[] storePrefixes = { "gp", "am", "as" };

@@ -23,7 +23,6 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
 		internal static bool loading;
 		internal static int pendingRequests;
-		static readonly List<(Object obj, float at)> doomed = new List<(Object, float)> ();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static readonly List<string> sceneOrder = new List<string> ();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
@@ -54,7 +53,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in Roots ())
 				Destroy (o);
-			objects.Clear (); coroutines.Clear (); invokes.Clear (); keys.Clear (); doomed.Clear (); errors.Clear ();
+			objects.Clear (); coroutines.Clear (); invokes.Clear (); keys.Clear (); errors.Clear ();
 			scenes.Clear (); sceneOrder.Clear (); touching.Clear ();
 			pendingScene = activeScene = null;
 			pendingRequests = 0;
@@ -90,10 +89,6 @@ namespace UnityEngine
 			StartPending ();
 			foreach (Behaviour b in Live ())
 				Call (b, "LateUpdate", null);
-			foreach (var d in doomed.Where (d => Time.time >= d.at).ToList ()) {
-				doomed.Remove (d);
-				Destroy (d.obj);
-			}
 			keys.Clear ();
 		}
 
@@ -180,8 +175,6 @@ namespace UnityEngine
 				if (child.gameObject.selfActive)
 					ActivationChanged (child.gameObject, active);
 		}
-
-		internal static void DestroyLater (Object obj, float delay) { doomed.Add ((obj, Time.time + delay)); }
 
 		internal static void Destroy (Object obj)
 		{
@@ -350,7 +343,7 @@ namespace UnityEngine
 						Call (b, message, argument);
 		}
 
-		internal static Object Clone (Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone (Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object> ();
@@ -359,10 +352,8 @@ namespace UnityEngine
 			GameObject copy = CloneTree (source, null, map);
 			loading = wasLoading;
 			copy.name = source.name + "(Clone)";
-			if (position.HasValue)
-				copy.transform.position = position.Value;
-			if (rotation.HasValue)
-				copy.transform.rotation = rotation.Value;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (Component c in map.Values.OfType<Component> ())
 				for (Type t = c.GetType (); t != typeof (Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -418,7 +409,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool finished;
 		object waitFor;
 		float resumeAt;
@@ -451,8 +441,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{

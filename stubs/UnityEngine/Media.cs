@@ -11,7 +11,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public AudioClip clip;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public int playCount;
 		public void Play () { isPlaying = true; playCount++; }

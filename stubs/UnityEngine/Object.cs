@@ -29,15 +29,11 @@ namespace UnityEngine
 		public override string ToString () { return name; }
 
 		public static void Destroy (Object obj) { Engine.Destroy (obj); }
-		public static void Destroy (Object obj, float delay) { Engine.DestroyLater (obj, delay); }
 		public static void DontDestroyOnLoad (Object obj) { Engine.Keep (obj); }
 
-		public static T FindObjectOfType<T> () where T : class { return (T)(object)FindObjectOfType (typeof (T)); }
-		public static Object FindObjectOfType (Type type) { return Engine.ActiveComponents ().FirstOrDefault (type.IsInstanceOfType); }
+		public static T FindObjectOfType<T> () where T : class { return Engine.ActiveComponents ().OfType<T> ().FirstOrDefault (); }
 
-		public static T Instantiate<T> (T original) where T : Object { return (T)Engine.Clone (original, null, null); }
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone (original, position, rotation); }
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Clone (original, position, rotation); }
 
 		internal Object CloneShallow () { return (Object)MemberwiseClone (); }
 	}
@@ -155,7 +151,6 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T> () { return owner.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return owner.GetComponent (type); }
 		public T[] GetComponents<T> () { return owner.GetComponents<T> (); }
 		public T GetComponentInChildren<T> (bool includeInactive = false) { return owner.GetComponentInChildren<T> (includeInactive); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return owner.GetComponentsInChildren<T> (includeInactive); }
@@ -183,8 +178,6 @@ namespace UnityEngine
 					Engine.Call (this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -195,25 +188,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName, object value)
 		{
 			MethodInfo m = Engine.FindMethod (GetType (), methodName);
-			var routine = (IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value });
-			Coroutine c = StartCoroutine (routine);
-			if (c != null)
-				c.methodName = methodName;
-			return c;
+			return StartCoroutine ((IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value }));
 		}
 
 		public void StopCoroutine (IEnumerator routine) { Engine.coroutines.RemoveAll (c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine (Coroutine routine) { Engine.coroutines.Remove (routine); }
-		public void StopCoroutine (string methodName) { Engine.coroutines.RemoveAll (c => c.owner == this && c.methodName == methodName); }
-		public void StopAllCoroutines () { Engine.coroutines.RemoveAll (c => c.owner == this); }
 
 		public void Invoke (string methodName, float time) { Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke () { Engine.invokes.RemoveAll (i => i.owner == this); }
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll (i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking (string methodName) { return Engine.invokes.Any (i => i.owner == this && i.method == methodName); }
-
-		public static void print (object message) { Debug.Log (message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -274,7 +256,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
@@ -289,14 +270,10 @@ namespace UnityEngine
 
 		Vector3 LossyScale () { return parentTransform == null ? localScale : Vector3.Scale (parentTransform.LossyScale (), localScale); }
 
-		public void Translate (Vector3 translation) { position += rotation * translation; }
 		public void Rotate (float x, float y, float z) { localRotation = localRotation * Quaternion.Euler (x, y, z); }
 		public void LookAt (Transform target) { LookAt (target.position); }
 		public void LookAt (Vector3 target) { rotation = Quaternion.LookRotation (target - position); }
 	}
 
-	public class RectTransform : Transform
-	{
-		public Vector2 anchoredPosition;
-	}
+	public class RectTransform : Transform { }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
 	}
 
 	public class SphereCollider : Collider { }
-	public class BoxCollider : Collider { }
-	public class MeshCollider : Collider { }
 
 	public class CapsuleCollider : Collider
 	{
@@ -29,7 +27,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
 		public Vector3 lastForce;
 		public void AddForce (Vector3 force) { lastForce = force; }
 		public void AddExplosionForce (float force, Vector3 position, float radius, float upwardsModifier, ForceMode mode) { lastForce = (transform.position - position).normalized * force; }

@@ -40,7 +40,7 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -68,7 +68,7 @@ namespace UnityEngine
 		public static int sleepTimeout = -2;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -130,14 +130,6 @@ namespace UnityEngine
 		public static string GetString (string key, string defaultValue = "")
 		{
 			return TryGet (key, JsonValueKind.String, out JsonElement v) ? v.GetString () : defaultValue;
-		}
-
-		public static bool HasKey (string key) { return All.ContainsKey (key); }
-
-		public static void DeleteAll ()
-		{
-			All.Clear ();
-			Save ();
 		}
 
 		public static void Save ()
