@@ -174,7 +174,7 @@ public static partial class Scenes
 				battle.liveEnvironment = city;
 				battle.traffic = npc;
 				var war = new[] { "robotBattleHandler", "prisonEscapeHandler", "gangChaosHandler", "scientificExperimentHandler" };
-				typeof (GamePlayManager).GetField (war [i - GameConstants.TotalLevels - 1]).SetValue (gp, battle);
+				Field (gp, war [i - GameConstants.TotalLevels - 1], battle);
 				continue;
 			}
 			GameObject final = Spot<FinalSpotHandler> ("FinalSpot", lv, 200, 0);
@@ -270,7 +270,7 @@ public static partial class Scenes
 				trio.fadeAmount = 0.1f;
 				trio.fadeDelay = 0.05f;
 				trio.blackImage = Obj ("Black", lv, false, typeof (Image)).GetComponent<Image> ();
-				typeof (GamePlayManager).GetField (i == 14 ? "criminalOnLoose" : i == 15 ? "warDogs" : "killingSpree").SetValue (gp, trio);
+				Field (gp, i == 14 ? "criminalOnLoose" : i == 15 ? "warDogs" : "killingSpree", trio);
 				Field (hands, "level" + i + "LyingPerson1", trio.realCivilian);
 				Field (hands, "level" + i + "LyingPerson2", trio.realCivilian2);
 				break;
@@ -293,7 +293,7 @@ public static partial class Scenes
 					heist.realOfficers = Obj ("Officers", lv, false);
 					person = Obj ("Person", heist.realOfficers);
 					var heists = new[] { "policeHiestHandler", "museumHiestHandler", "streetTerrorHiestHandler", "roofTopHiestHandler" };
-					typeof (GamePlayManager).GetField (heists [i == 7 ? 0 : i - 10]).SetValue (gp, heist);
+					Field (gp, heists [i == 7 ? 0 : i - 10], heist);
 				}
 				if (i == 12) {
 					var cars = lv.AddComponent<CarBlastHandler> ();
