@@ -65,7 +65,8 @@ public class ServerTests
 	{
 		Play.Start ();
 		ConsoliAds.Instance.showAdMechanism = ConsoliAdsShowAdMechanism.RTB;
-		Play.Do ("send Consent callbackFromConsent true", "wait 1");
+		// Up to the ad layer's 3 s request timeout, so a slow first answer from the server still counts.
+		Play.Do ("send Consent callbackFromConsent true", "wait 3");
 		Assert.Matches ("^[0-9a-f]{32}$", PlayerPrefs.GetString ("sessionToken", ""));
 		CAScene[] scenes = ConsoliAds.Instance.scenes;
 		Assert.Equal (new[] { AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.FACEBOOKINTERSTITIAL, AdNetworkNameInterstitial.CONSOLIADS },
