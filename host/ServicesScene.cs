@@ -32,10 +32,11 @@ public static partial class Scenes
 			gpFacebookNativeId = "fb-native", gpConsoliadsAppKey = "consoli-app",
 		};
 		var both = new[] { AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.FACEBOOKINTERSTITIAL };
-		var videos = new[] { AdNetworkNameRewardedVideo.ADMOBREWARDEDVIDEO, AdNetworkNameRewardedVideo.FACEBOOKREWARDEDVIDEO };
+		var own = new[] { AdNetworkNameInterstitial.CONSOLIADS, AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.FACEBOOKINTERSTITIAL };
+		var videos = new[] { AdNetworkNameRewardedVideo.CONSOLIADSREWARDEDVIDEO, AdNetworkNameRewardedVideo.ADMOBREWARDEDVIDEO, AdNetworkNameRewardedVideo.FACEBOOKREWARDEDVIDEO };
 		ca.scenes = Enum.GetValues (typeof (PlaceholderName)).Cast<PlaceholderName> ().Where (p => p >= 0).Select (p => new CAScene {
 			placeholderName = p,
-			interstitialAndVideoDetails = new CAInterstitialMediationDetails { networkList = both },
+			interstitialAndVideoDetails = new CAInterstitialMediationDetails { networkList = p == PlaceholderName.Pause ? own : both },
 			rewardedVideoDetails = new CARewardedVideoMediationDetails { networkList = videos },
 			nativeDetails = new CANativeMediationDetails (),
 			bannerDetails = new CABannerMediationDetails { enabled = true, adType = AdNetworkNameBanner.ADMOBBANNER, position = BannerPosition.Top },

@@ -55,9 +55,9 @@ public class AdNetworkFactory {
 		case AdNetworkName.FACEBOOKREWARDEDVIDEO:
 			return setup (new CAFacebookRewardedVideo (), networkName, AdFormat.REWARDED, true);
 		case AdNetworkName.CONSOLIADS:
-			return setup (new CAInterstitial (), networkName, AdFormat.INTERSTITIAL, false);
+			return setup (new CAInterstitial (), networkName, AdFormat.INTERSTITIAL, false, true);
 		case AdNetworkName.CONSOLIADSREWARDEDVIDEO:
-			return setup (new CARewardedVideo (), networkName, AdFormat.REWARDED, false);
+			return setup (new CARewardedVideo (), networkName, AdFormat.REWARDED, false, true);
 		}
 		return null;
 	}
@@ -81,13 +81,15 @@ public class AdNetworkFactory {
 	}
 
 	/// <summary>
-	/// hasRequestCallback is set for adapters that report their loads, so a show waits for one.
+	/// hasRequestCallback is set for adapters that report their loads, so a show waits for one;
+	/// hasInitializeCallback for those that ask for their first ad when their SDK answers init.
 	/// </summary>
-	private AdNetwork setup (AdNetwork adNetwork, AdNetworkName networkName, AdFormat format, bool hasRequestCallback) {
+	private AdNetwork setup (AdNetwork adNetwork, AdNetworkName networkName, AdFormat format, bool hasRequestCallback, bool hasInitializeCallback = false) {
 		adNetwork.networkName = networkName;
 		adNetwork.format = format;
 		adNetwork.adIDs = adNetworkIDs[networkName];
 		adNetwork.hasRequestCallback = hasRequestCallback;
+		adNetwork.hasInitializeCallback = hasInitializeCallback;
 		return adNetwork;
 	}
 }

@@ -189,4 +189,49 @@ public class ConsoliAds : MonoBehaviour {
 	}
 
 	#endregion
+
+	#region Native bridge messages: CAWrapper answers the object named in its init, each with a string
+
+	void onConsoliAdsInitialized (string status) {
+		mediationManager.onAdNetworkInitialized (AdNetworkName.CONSOLIADS, true, true);
+		mediationManager.onAdNetworkInitialized (AdNetworkName.CONSOLIADSREWARDEDVIDEO, true, true);
+	}
+
+	void onInterstitialLoadResult (string result) {
+		mediationManager.changeAdNetworkLoadState (AdNetworkName.CONSOLIADS, result == CAConstants.REQUEST_LOADED ? RequestState.Completed : RequestState.Failed);
+	}
+
+	void onRewardedVideoLoadResult (string result) {
+		mediationManager.changeAdNetworkLoadState (AdNetworkName.CONSOLIADSREWARDEDVIDEO, result == CAConstants.REQUEST_LOADED ? RequestState.Completed : RequestState.Failed);
+	}
+
+	void onInterstitialShown (string sceneIndex) {
+		onAdShowSuccess (AdNetworkName.CONSOLIADS, AdFormat.INTERSTITIAL);
+	}
+
+	void onInterstitialClicked (string sceneIndex) {
+		onAdClick (AdNetworkName.CONSOLIADS, AdFormat.INTERSTITIAL);
+	}
+
+	void onInterstitialClosed (string sceneIndex) {
+		onAdClosed (AdNetworkName.CONSOLIADS, AdFormat.INTERSTITIAL);
+	}
+
+	void onRewardedVideoShown (string sceneIndex) {
+		onAdShowSuccess (AdNetworkName.CONSOLIADSREWARDEDVIDEO, AdFormat.REWARDED);
+	}
+
+	void onRewardedVideoCompleted (string sceneIndex) {
+		onRewardedVideoAdCompleted (AdNetworkName.CONSOLIADSREWARDEDVIDEO);
+	}
+
+	void onRewardedVideoClicked (string sceneIndex) {
+		onAdClick (AdNetworkName.CONSOLIADSREWARDEDVIDEO, AdFormat.REWARDED);
+	}
+
+	void onRewardedVideoClosed (string sceneIndex) {
+		onAdClosed (AdNetworkName.CONSOLIADSREWARDEDVIDEO, AdFormat.REWARDED);
+	}
+
+	#endregion
 }

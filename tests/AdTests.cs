@@ -94,9 +94,9 @@ public class AdTests
 		Assert.Contains ("showExitDialog", Play.Do ("key Escape"));
 		Play.Do ("tap MainMenu PlayButtonClicked", "tap LevelSelection Mode_Selection", "tap LevelCards/Level0 LevelCardClicked 0");
 		Play.Do ("tap RobotSelection/Buy BuyClicked", "tap Confirmation/Yes YesClicked", "tap Purchased/Ok OkButtonClicked false");
-		Play.Do ("tap RobotSelection/Select SelectClicked", "wait 0.1", "send GpUi ShowLevelFailDialogue", "wait 2.1", "send GpUi ShowPauseDialogue");
+		Play.Do ("tap RobotSelection/Select SelectClicked", "wait 0.1", "send GpUi ShowLevelFailDialogue", "wait 2.1");
 		Assert.Contains ("Cannot be Shown on MainMenu", Said (() => ConsoliPELDERIXUtills.showAd (1)));
-		foreach (PlaceholderName at in new[] { PlaceholderName.Default, PlaceholderName.LevelSelection, PlaceholderName.GamePlay, PlaceholderName.Pause }) {
+		foreach (PlaceholderName at in new[] { PlaceholderName.Default, PlaceholderName.LevelSelection, PlaceholderName.GamePlay }) {
 			Assert.Equal (1, Count ("Req", AdNetworkName.ADMOBINTERSTITIAL, at));
 			Assert.Equal (1, Count ("Imp", AdNetworkName.ADMOBINTERSTITIAL, at));
 		}
@@ -105,14 +105,24 @@ public class AdTests
 	}
 
 	[Fact]
-	public void WatchVideoPaysCoinsUnlocksTheNextLevelAndStartsALockedOne ()
+	public void ConsoliAdsOwnNetworksAnswerThroughTheNativeBridge ()
 	{
 		Consented ();
 		PlayerPrefs.SetInt (MyPlayerPrefs.RobotSelectionFirstTime, 1);
 		Play.Do ("tap MainMenu PlayButtonClicked", "tap LevelSelection Mode_Selection", "tap LevelCards/Level0 LevelCardClicked 0");
-		Assert.Contains ("AdMob showed a rewarded video", Play.Do ("tap RobotSelection/WatchVideo watchVideoToGetCoins"));
+		Assert.Contains ("CAWrapper showed a rewarded video for scene 4", Play.Do ("tap RobotSelection/WatchVideo watchVideoToGetCoins"));
 		Assert.Equal (100, Play.Int (MyPlayerPrefs.coins));
+		Play.Do ("tap RobotSelection/Select SelectClicked", "wait 0.1");
+		Assert.Contains ("CAWrapper showed an interstitial for scene 3", Play.Do ("send GpUi ShowPauseDialogue"));
+		Assert.Equal (1, Count ("Imp", AdNetworkName.CONSOLIADS, PlaceholderName.Pause));
+	}
 
+	[Fact]
+	public void WatchVideoPaysCoinsUnlocksTheNextLevelAndStartsALockedOne ()
+	{
+		Consented ();
+		PlayerPrefs.SetInt (MyPlayerPrefs.RobotSelectionFirstTime, 1);
+		Play.Do ("tap MainMenu PlayButtonClicked", "tap LevelSelection Mode_Selection", "tap LevelCards/Level0 LevelCardClicked 0", "tap RobotSelection/WatchVideo watchVideoToGetCoins");
 		Play.Do ("tap RobotSelection/Select SelectClicked", "wait 0.1", "send GpUi ShowLevelFailDialogue", "tap LevelFail/Restart RestartClicked", "wait 0.1", "send GpUi ShowLevelFailDialogue");
 		string none = Play.Do ("tap LevelFail/WatchVideo WatchVideoClicked");
 		Assert.Contains ("showToast(No Video is Availble, Please Try Later.)", none);
@@ -137,7 +147,7 @@ public class AdTests
 		string said = Said (() => Paid ("remove_ads"));
 		Assert.Contains ("AdMob removed the banner", said);
 		Assert.DoesNotContain ("showed", Play.Do ("tap AdTest showBanner", "tap AdTest showGamePlayAd") + Said (() => ConsoliAds.Instance.ShowInterstitial (5)));
-		Assert.Contains ("AdMob showed a rewarded video", Play.Do ("tap AdTest showRewardedVideo"));
+		Assert.Contains ("CAWrapper showed a rewarded video", Play.Do ("tap AdTest showRewardedVideo"));
 		Play.Do ("tap Store BackButtonClicked", "wait 0.1", "tap MainMenu StoreClicked");
 		Assert.False (Play.Shown ("Store/RemoveAds"));
 
@@ -193,7 +203,7 @@ public class AdTests
 	public void PriorityTakesTheFirstLoadedNetworkFallsOverToTheNextAndSkipsTheFirstWhenTold ()
 	{
 		Play.Start ();
-		ConsoliAds.Instance.scenes [(int)PlaceholderName.Pause].interstitialAndVideoDetails.skipFirst = true;
+		ConsoliAds.Instance.scenes [(int)PlaceholderName.GamePlay].interstitialAndVideoDetails.skipFirst = true;
 		Play.Do ("send Consent callbackFromConsent true", "wait 0.2");
 		string said = Said (() => {
 			ConsoliPELDERIXUtills.showAd (5);
@@ -201,8 +211,8 @@ public class AdTests
 		});
 		Assert.True (said.IndexOf (AdMobShown) >= 0 && said.IndexOf (AdMobShown) < said.IndexOf (FacebookShown));
 		Assert.Equal (1, Count ("Imp", AdNetworkName.FACEBOOKINTERSTITIAL, PlaceholderName.LevelSelection, 1));
-		Assert.DoesNotContain ("showed", Play.Do ("wait 0.1", "tap AdTest showPauseAd"));
-		Assert.Contains (AdMobShown, Play.Do ("tap AdTest showPauseAd"));
+		Assert.DoesNotContain ("showed", Play.Do ("wait 0.1", "tap AdTest showGamePlayAd"));
+		Assert.Contains (AdMobShown, Play.Do ("tap AdTest showGamePlayAd"));
 	}
 
 	[Fact]
@@ -215,12 +225,13 @@ public class AdTests
 		Play.Do ("send Consent callbackFromConsent true", "wait 0.2");
 		string turns = Play.Do ("tap AdTest showLevelSelectionAd", "tap AdTest showLevelSelectionAd", "tap AdTest showLevelSelectionAd");
 		Assert.Equal (new[] { AdMobShown, FacebookShown, AdMobShown }, turns.Split ('\n').Where (l => l.Contains ("showed")).Select (l => l.Substring (0, l.IndexOf (':'))));
+		Play.Do ("wait 0.1");
 		Said (() => {
 			ConsoliPELDERIXUtills.showAd (2);
-			ConsoliPELDERIXUtills.showAd (3);
+			ConsoliPELDERIXUtills.showAd (0);
 		});
 		Assert.Equal (1, Count ("Imp", AdNetworkName.ADMOBINTERSTITIAL, PlaceholderName.GamePlay));
-		Assert.Equal (1, Count ("Imp", AdNetworkName.FACEBOOKINTERSTITIAL, PlaceholderName.Pause, 1));
+		Assert.Equal (1, Count ("Imp", AdNetworkName.FACEBOOKINTERSTITIAL, PlaceholderName.Default, 1));
 	}
 
 	[Fact]
@@ -233,23 +244,22 @@ public class AdTests
 		Assert.Equal (new[] { AdNetworkNameInterstitial.ADMOBINTERSTITIAL, AdNetworkNameInterstitial.FACEBOOKINTERSTITIAL },
 			ConsoliAds.Instance.scenes [(int)PlaceholderName.GamePlay].interstitialAndVideoDetails.networkList);
 		Assert.Contains (AdMobShown, Play.Do ("tap AdTest showGamePlayAd"));
-		Assert.Contains ("AdMob showed a rewarded video", Play.Do ("tap AdTest showRewardedVideo"));
+		Assert.Contains ("CAWrapper showed a rewarded video", Play.Do ("tap AdTest showRewardedVideo"));
 	}
 
 	[Fact]
 	public void StatsKeepRequestsImpressionsAndClicksAndAReportTakesOffOnlyWhatItSent ()
 	{
 		Consented ();
-		ConsoliAds.onRewardedVideoAdShownEvent += () => ConsoliAds.Instance.onAdClick (AdNetworkName.ADMOBREWARDEDVIDEO, AdFormat.REWARDED);
-		Play.Do ("tap AdTest showRewardedVideo");
+		Play.Do ("tap AdTest showLevelSelectionAd", "click", "wait 0.1");
 		foreach (string kind in new[] { "Req", "Imp", "Clk" })
-			Assert.Equal (1, Count (kind, AdNetworkName.ADMOBREWARDEDVIDEO, PlaceholderName.RewardedVideo));
+			Assert.Equal (1, Count (kind, AdNetworkName.ADMOBINTERSTITIAL, PlaceholderName.LevelSelection));
 		SimpleJSON.JSONClass report = CAAdnetworkUtils.getQueueEventStats ();
-		Assert.Equal (new[] { 2, 4, 1, 1, 1, 1, 0 }, new[] { "adID", "sceneID", "request", "impression", "click", "scenesession", "failover" }
+		Assert.Equal (new[] { 1, 5, 1, 1, 1, 1, 0 }, new[] { "adID", "sceneID", "request", "impression", "click", "scenesession", "failover" }
 			.Select (k => report ["eventStats"] [0] [k].AsInt));
 		Play.Do ("tap AdTest showLevelSelectionAd");
 		CAAdnetworkUtils.resetQueueEventStats (report);
-		Assert.Equal (0, Count ("Clk", AdNetworkName.ADMOBREWARDEDVIDEO, PlaceholderName.RewardedVideo));
+		Assert.Equal (0, Count ("Clk", AdNetworkName.ADMOBINTERSTITIAL, PlaceholderName.LevelSelection));
 		Assert.Equal (1, CAAdnetworkUtils.getQueueEventStats () ["eventStats"].Count);
 	}
 
@@ -271,9 +281,9 @@ public class AdTests
 		Assert.Contains ("AdMob removed the banner", Play.Do ("tap AdTest hideBanner"));
 		Assert.Contains ("showExitDialog", Play.Do ("tap AdTest showExitAd"));
 		Assert.Contains ("Cannot be Shown on MainMenu", Play.Do ("tap AdTest showMainMenu"));
-		Play.Do ("tap AdTest showPauseAd", "tap AdTest showGamePlayAd", "tap AdTest showLevelSelectionAd");
+		Play.Do ("tap AdTest showGamePlayAd", "tap AdTest showPauseAd", "tap AdTest showLevelSelectionAd");
 		foreach (PlaceholderName at in new[] { PlaceholderName.Default, PlaceholderName.Pause, PlaceholderName.GamePlay, PlaceholderName.LevelSelection })
-			Assert.Equal (1, Count ("Imp", AdNetworkName.ADMOBINTERSTITIAL, at));
+			Assert.Equal (1, Count ("Imp", at == PlaceholderName.Pause ? AdNetworkName.CONSOLIADS : AdNetworkName.ADMOBINTERSTITIAL, at));
 		Assert.Contains ("User shall be reawarded Here.", Play.Do ("tap AdTest showRewardedVideo"));
 		Assert.Contains ("OpenURL: mailto:" + ConsoliAds.Instance.supportEmail + "?subject=Please%20Type%20Your%20Feedback%20Below&body=Issues", Play.Do ("tap AdTest sendFeedbackEmail"));
 		Assert.Contains ("OpenURL: " + ConsoliAds.Instance.rateUsURL, Play.Do ("tap AdTest rateApp"));

@@ -1,4 +1,5 @@
-// Stands in for the Audience Network interstitial: it loads on the next frame; Show logs its impression and closes.
+// Stands in for the Audience Network interstitial: it loads on the next frame; Show logs its impression, and it closes
+// when it leaves the screen (AdOnShow); a tap on it raises its click.
 using System;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ namespace AudienceNetwork
 			loaded = false;
 			Debug.Log ("Audience Network showed an interstitial: " + placementId);
 			InterstitialAdWillLogImpression?.Invoke ();
-			InterstitialAdDidClose?.Invoke ();
+			AdOnShow.Show (() => InterstitialAdDidClick?.Invoke (), () => InterstitialAdDidClose?.Invoke ());
 			return true;
 		}
 

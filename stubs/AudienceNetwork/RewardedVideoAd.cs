@@ -1,4 +1,5 @@
-// Stands in for the Audience Network rewarded video: it loads on the next frame; Show logs its impression and closes.
+// Stands in for the Audience Network rewarded video: it loads on the next frame; Show logs its impression, and it
+// closes when it leaves the screen (AdOnShow); a tap on it raises its click.
 using System;
 using UnityEngine;
 
@@ -34,7 +35,7 @@ namespace AudienceNetwork
 			loaded = false;
 			Debug.Log ("Audience Network showed a rewarded video: " + placementId);
 			RewardedVideoAdWillLogImpression?.Invoke ();
-			RewardedVideoAdDidClose?.Invoke ();
+			AdOnShow.Show (() => RewardedVideoAdDidClick?.Invoke (), () => RewardedVideoAdDidClose?.Invoke ());
 			return true;
 		}
 	}

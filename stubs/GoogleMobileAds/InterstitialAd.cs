@@ -1,4 +1,5 @@
-// Stands in for the AdMob interstitial: it loads on the next frame; Show raises opening and closed.
+// Stands in for the AdMob interstitial: it loads on the next frame; Show raises opening, and closed when the ad leaves
+// the screen (AdOnShow); a tap on it raises leaving application.
 using System;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			Debug.Log ("AdMob showed an interstitial: " + adUnitId);
 			OnAdOpening?.Invoke (this, EventArgs.Empty);
-			OnAdClosed?.Invoke (this, EventArgs.Empty);
+			AdOnShow.Show (() => OnAdLeavingApplication?.Invoke (this, EventArgs.Empty), () => OnAdClosed?.Invoke (this, EventArgs.Empty));
 		}
 
 		public void Destroy ()

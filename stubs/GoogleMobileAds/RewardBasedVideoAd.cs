@@ -1,4 +1,5 @@
-// Stands in for AdMob's shared rewarded video: it loads on the next frame; Show raises opening, started, rewarded and closed.
+// Stands in for AdMob's shared rewarded video: it loads on the next frame; Show raises opening, started and rewarded,
+// and closed when the ad leaves the screen (AdOnShow); a tap on it raises leaving application.
 using System;
 using UnityEngine;
 
@@ -41,7 +42,7 @@ namespace GoogleMobileAds.Api
 			OnAdOpening?.Invoke (this, EventArgs.Empty);
 			OnAdStarted?.Invoke (this, EventArgs.Empty);
 			OnAdRewarded?.Invoke (this, new Reward ());
-			OnAdClosed?.Invoke (this, EventArgs.Empty);
+			AdOnShow.Show (() => OnAdLeavingApplication?.Invoke (this, EventArgs.Empty), () => OnAdClosed?.Invoke (this, EventArgs.Empty));
 		}
 	}
 }
