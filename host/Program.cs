@@ -40,6 +40,8 @@ public static class Program
 		string[] w = line.Trim ().Split (new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0)
 			return true;
+		if (w [0] != "click" && w [0] != "show" && w [0] != "prefs")
+			AdOnShow.Close ();
 		switch (w [0]) {
 		case "quit":
 			foreach (GameObject o in Engine.Roots ())
@@ -61,6 +63,18 @@ public static class Program
 			return true;
 		case "show":
 			Show (w.Length > 1 ? Engine.Find (w [1]) : null, w.Length > 1 ? 99 : 1, "");
+			return true;
+		case "click":
+			if (!AdOnShow.Click ())
+				Console.WriteLine ("! no ad on show");
+			Engine.Step ();
+			return true;
+		case "axis":
+			if (w.Length > 2 && float.TryParse (w [2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v))
+				CnControls.CnInputManager.SetAxis (w [1], v);
+			else
+				Console.WriteLine ("! axis <name> <value>");
+			Engine.Step ();
 			return true;
 		}
 		GameObject target = w.Length > 1 ? Engine.Find (w [1]) : null;
@@ -138,7 +152,7 @@ public static class Program
 		foreach (GameObject o in from == null ? Engine.Roots () : new[] { from }) {
 			if (!o.activeInHierarchy && from == null)
 				continue;
-			Console.WriteLine (indent + o.name + (o.activeSelf ? "" : " (hidden)") + Describe (o));
+			Console.WriteLine (indent + o.name + (o.activeSelf ? "" : " (hidden)") + (indent == "" && from != null ? " at " + o.transform.position + " y=" + o.transform.eulerAngles.y.ToString ("0") : "") + Describe (o));
 			if (depth > 0)
 				foreach (Transform c in o.transform)
 					if (c.gameObject.activeSelf)

@@ -37,11 +37,11 @@ public class LevelHandler : MonoBehaviour {
 		currentLevel = GameConstants.currentLevel;
 		if(currentLevel > GameConstants.TotalLevels){
 			Debug.Log("PlayingWarRobots");
-			string CurrentLevel = currentLevel.ToString();
-			CustomAnalytics.logLevelStarted("LevelsMode","LevelNo",CurrentLevel);
+			CustomAnalytics.logDesignEvent("RobotWar LevelStarted");
 		}
 		else{
-			CustomAnalytics.logDesignEvent("RobotWar LevelStarted");
+			string CurrentLevel = currentLevel.ToString();
+			CustomAnalytics.logLevelStarted("LevelsMode","LevelNo",CurrentLevel);
 		}
 		levelModel = transform.GetChild(currentLevel).GetComponent<LevelModel>();
 		startPosition = levelModel.startPosition;
