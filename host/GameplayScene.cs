@@ -25,7 +25,8 @@ public static partial class Scenes
 		distraction.transform.position = new Vector3 (0, 50, 100);
 		GameObject water = Obj ("Water", env, true, typeof (SpecularLighting), typeof (PlanarReflection));
 		water.GetComponent<SpecularLighting> ().specularLight = city.transform;
-		Obj ("Tile", water, true, typeof (WaterTile));
+		water.GetComponent<WaterBase> ().sharedMaterial = new Material ();
+		Obj ("Tile", water, true, typeof (MeshRenderer), typeof (WaterTile));
 
 		// The player: controller, weapons (shown by the shooting levels), fly effects and the persons it carries.
 		GameObject player = gm.character = Obj ("Player", null, false, typeof (CapsuleCollider), typeof (HeroCtrl), typeof (HeroControllerExtension), typeof (HeroCamera));
@@ -190,6 +191,7 @@ public static partial class Scenes
 				var crash = lv.AddComponent<AccidentHandler> ();
 				crash.fastCar = Obj ("FastCar", lv);
 				crash.slowCar = Obj ("SlowCar", lv, true, typeof (splineMove));
+				Route (crash.slowCar, lv, 10, 0);
 				crash.hitParticle = Obj ("Hit", lv, false);
 				crash.dyingPerson = person = Obj ("Person", lv, false);
 				crash.damagedCar = Obj ("DamagedCar", lv, false);
@@ -217,12 +219,14 @@ public static partial class Scenes
 				amb.pickingSpot = pick;
 				amb.ambulance = Obj ("Ambulance", lv, true, typeof (splineMove)).GetComponent<splineMove> ();
 				amb.ambulance.onStart = true;
+				Route (amb.ambulance.gameObject, lv, 10, 0);
 				amb.dummyAmbulance = Obj ("ParkedAmbulance", lv, false);
 				break;
 			case 6:
 				model.objectiveText = "A car hit a man. Fly him to the hospital.";
 				var hit = lv.AddComponent<PersonHitHandler> ();
 				hit.walkingPerson = Obj ("WalkingPerson", lv, true, typeof (splineMove), typeof (Animator));
+				Route (hit.walkingPerson, lv, 2, 0);
 				hit.pickingSpot = pick;
 				hit.cutSceneCam = cutCam;
 				hit.wheelAnims = new[] { Obj ("HitCar", lv, true, typeof (Animation)).GetComponent<Animation> () };
@@ -253,7 +257,7 @@ public static partial class Scenes
 				trio.cutSceneCam = cutCam;
 				trio.dummyCriminals = Obj ("DummyCriminals", lv, false);
 				for (int k = 0; k < 2; k++)
-					Obj ("Criminal" + k, trio.dummyCriminals, true, typeof (splineMove), typeof (Animation));
+					Route (Obj ("Criminal" + k, trio.dummyCriminals, true, typeof (splineMove), typeof (Animation)), lv, 10 * k - 5, 10);
 				trio.dummyCivilians = Obj ("DummyCivilians", lv);
 				Obj ("Civilian", trio.dummyCivilians, true, typeof (Animation));
 				GameObject drop = Spot<DropPerson> ("Drop", lv, 150, 100);
@@ -322,6 +326,14 @@ public static partial class Scenes
 		return o;
 	}
 
+	/// <summary>The mover's path: three waypoints under parent, each a step of (dx, dz) on from the last.</summary>
+	static void Route (GameObject mover, GameObject parent, float dx, float dz)
+	{
+		GameObject path = Obj (mover.name + "Path", parent);
+		Vector3 from = mover.transform.position;
+		mover.GetComponent<splineMove> ().waypoints = Enumerable.Range (1, 3).Select (k => At (Obj ("Point" + k, path), from.x + dx * k, from.z + dz * k).transform).ToArray ();
+	}
+
 	/// <summary>A hidden spot the player reaches: a trigger with its arrow and (child 1) its ring.</summary>
 	static GameObject Spot<T> (string name, GameObject parent, float x, float z) where T : Component
 	{
@@ -335,11 +347,13 @@ public static partial class Scenes
 
 	static GameObject Enemy (string name, GameObject parent, float x, float z)
 	{
-		GameObject e = At (Obj (name, parent, true, typeof (SphereCollider), typeof (CharacterDamage), typeof (NPCAttack), typeof (RocketDamage_AreaHandler)), x, z);
+		GameObject e = At (Obj (name, parent, true, typeof (SphereCollider), typeof (CharacterDamage), typeof (NPCAttack)), x, z);
 		e.tag = "Enemy";
-		e.GetComponent<SphereCollider> ().isTrigger = true;
 		e.GetComponent<SphereCollider> ().radius = 1;
-		e.GetComponent<RocketDamage_AreaHandler> ().isEnemy = true;
+		// The rocket's damage area (radius 0.5) lies inside the body, so a rocket and the gun's line meet the body first.
+		GameObject area = Obj ("RocketArea", e, true, typeof (SphereCollider), typeof (RocketDamage_AreaHandler));
+		area.GetComponent<SphereCollider> ().isTrigger = true;
+		area.GetComponent<RocketDamage_AreaHandler> ().isEnemy = true;
 		return e;
 	}
 
@@ -355,6 +369,7 @@ public static partial class Scenes
 	{
 		GameObject car = At (Obj (name, parent, true, typeof (splineMove), typeof (Animation)), x, z);
 		car.GetComponent<splineMove> ().onStart = true;
+		Route (car, parent, 20, 0);
 		var stop = Obj ("Stop", car, true, typeof (SphereCollider), typeof (TrafficController)).GetComponent<TrafficController> ();
 		stop.GetComponent<SphereCollider> ().isTrigger = true;
 		stop.GetComponent<SphereCollider> ().radius = 3;

@@ -91,7 +91,7 @@ public static partial class Scenes
 		for (int i = 0; i <= GameConstants.TotalLevels; i++)
 			Card (i, cards);
 		for (int i = GameConstants.TotalLevels + 1; i <= GameConstants.TotalLevels + 4; i++)
-			Card (i, lss.contractLevels);
+			Btn ("Level" + i, lss.contractLevels);
 
 		// Robot selection: five robots with their bars and costs.
 		GameObject rs = Obj ("RobotSelection", null, false);

@@ -48,6 +48,15 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void TheCameraPadTurnsTheCamera ()
+	{
+		Enter (3);
+		Transform cam = Engine.Find ("MainCamera").transform;
+		Play.Do (Ok, "axis Horizontal_Touch 1", "wait 0.5", "axis Horizontal_Touch 0");
+		Assert.InRange ((cam.eulerAngles.y + 180) % 360 - 180, -22f, -18f);
+	}
+
+	[Fact]
 	public void TheTutorialLeadsThroughItsStepsToTheEndDialogAndUnlocksLevelOne ()
 	{
 		Enter (0, 0);
@@ -86,6 +95,16 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void ARocketExplodesOnTheNearestCriminalKillsItAndIsGone ()
+	{
+		Enter (3);
+		Play.Do (Ok, "tap GpUi/Controls/Rocket rocketFireButtonPressed", "wait 3");
+		Assert.Contains (Engine.Roots (), o => o.name == "Explosion(Clone)");
+		Assert.DoesNotContain (Engine.Roots (), o => o.name == "Rocket(Clone)");
+		Assert.Equal ("1/3", Text ("GpUi/Controls/Kills"));
+	}
+
+	[Fact]
 	public void ATriosLevelIsARescueToTheDropThenTheKillsThenTheSecondRescue ()
 	{
 		Enter (14);
@@ -111,7 +130,7 @@ public class GameplayTests
 		float hurt = hero.healthLeft;
 		int wave = Engine.Roots ().Count (o => o.name == "EnemyRobot(Clone)");
 		for (int k = 0; k < wave; k++)
-			Play.Do ("aim EnemyRobot(Clone)", "wait 2");
+			Play.Do ("aim EnemyRobot(Clone)", "wait 3");
 		Assert.True (hero.healthLeft > hurt);
 		Assert.True (Engine.Roots ().Count (o => o.name == "EnemyRobot(Clone)") > wave);
 		Assert.StartsWith ("0/", Text ("GpUi/Controls/Kills"));

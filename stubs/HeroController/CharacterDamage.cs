@@ -1,4 +1,5 @@
-// Stands in for the hero-controller asset's CharacterDamage: an enemy's hit points; at zero it reports the kill and goes away.
+// Stands in for the hero-controller asset's CharacterDamage: an enemy's hit points; at zero it reports the kill, stops
+// attacking and colliding at once, and is hidden a moment later (a dying character falls first).
 using UnityEngine;
 
 public class CharacterDamage : MonoBehaviour {
@@ -12,14 +13,19 @@ public class CharacterDamage : MonoBehaviour {
 		if (hitPoints <= 0f)
 			return;
 		hitPoints -= damage;
-		if (hitPoints <= 0f && EnemyKilled != null)
+		if (hitPoints > 0f)
+			return;
+		GetComponent<NPCAttack> ().enabled = false;
+		foreach (Collider c in GetComponentsInChildren<Collider> ())
+			c.enabled = false;
+		Invoke ("Fall", 1.5f);
+		if (EnemyKilled != null)
 			EnemyKilled ();
 	}
 
-	// The body goes on the next frame, so a caller on it (e.g. RocketDamage_AreaHandler) can still start its coroutine.
-	void Update ()
+	// Longer than RocketDamage_AreaHandler's 1 s wait, so the missile it hid is still destroyed.
+	void Fall ()
 	{
-		if (hitPoints <= 0f)
-			gameObject.SetActive (false);
+		gameObject.SetActive (false);
 	}
 }

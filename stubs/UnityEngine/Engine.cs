@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's player loop: life-cycle messages, frames, coroutines, Invoke, scenes and physics
-// events. Host drives it: RegisterScene, LoadScene, Step, PressKey.
+// Stand-in for the Unity engine's player loop: life-cycle messages, frames, coroutines, Invoke, scenes, physics events
+// and the renderer's OnWillRenderObject. Host drives it: RegisterScene, LoadScene, Step, PressKey.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,7 +60,8 @@ namespace UnityEngine
 			Time.Reset ();
 		}
 
-		/// <summary>One frame: a pending scene load, Start, physics events, Update, Invoke, coroutines, LateUpdate.</summary>
+		/// <summary>One frame: a pending scene load, Start, physics events, Update, Invoke, coroutines, LateUpdate, then
+		/// OnWillRenderObject for the scripts of each object with an enabled renderer.</summary>
 		public static void Step ()
 		{
 			if (pendingRequests > 0)
@@ -89,6 +90,8 @@ namespace UnityEngine
 			StartPending ();
 			foreach (Behaviour b in Live ())
 				Call (b, "LateUpdate", null);
+			foreach (Behaviour b in Live ().Where (b => b.GetComponent<Renderer> () is Renderer r && r.enabled))
+				Call (b, "OnWillRenderObject", null);
 			keys.Clear ();
 		}
 
@@ -331,7 +334,7 @@ namespace UnityEngine
 
 		static void Message (Collider to, string message, object argument)
 		{
-			if (to == null || !to.gameObject.activeInHierarchy)
+			if (to == null || !to.enabled || !to.gameObject.activeInHierarchy)
 				return;
 			var receivers = new List<GameObject> { to.gameObject };
 			Rigidbody body = to.attachedRigidbody;

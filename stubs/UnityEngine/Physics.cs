@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's physics: every collider is a sphere of its radius around its object; overlaps raise
-// the trigger and collision messages each frame, and the casts test the same spheres.
+// Stand-in for the Unity engine's physics: every enabled collider is a sphere of its radius around its object; overlaps
+// raise the trigger and collision messages each frame (none to a collider disabled meanwhile), and the casts test the
+// same spheres.
 using System;
 using System.Collections.Generic;
 using System.Linq;
