@@ -48,7 +48,7 @@ public static class Program
 				o.SendMessage ("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
 			return false;
 		case "wait":
-			Engine.Run (w.Length > 1 && float.TryParse (w [1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s) ? s : 1f);
+			Engine.Run (w.Length > 1 && Number (w [1], out float s) ? s : 1f);
 			return true;
 		case "key":
 			if (w.Length > 1 && Enum.TryParse (w [1], out KeyCode key))
@@ -70,7 +70,7 @@ public static class Program
 			Engine.Step ();
 			return true;
 		case "axis":
-			if (w.Length > 2 && float.TryParse (w [2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v))
+			if (w.Length > 2 && Number (w [2], out float v))
 				CnControls.CnInputManager.SetAxis (w [1], v);
 			else
 				Console.WriteLine ("! axis <name> <value>");
@@ -128,12 +128,18 @@ public static class Program
 			receiver.SendMessage (w [2], w.Length > 3 ? w [3] : null);
 	}
 
+	/// <summary>A number as the commands write it, with a point for decimals whatever the machine's culture.</summary>
+	static bool Number (string text, out float number)
+	{
+		return float.TryParse (text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
+	}
+
 	/// <summary>Typing into a field or moving a slider or drop-down: "value" or "text" and what to set.</summary>
 	static bool Enter (GameObject target, string[] w)
 	{
 		if (w.Length < 4)
 			return false;
-		float.TryParse (w [3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float number);
+		Number (w [3], out float number);
 		if (w [2] == "value" && target.GetComponent<Slider> () is Slider slider && slider != null)
 			slider.value = number;
 		else if (w [2] == "value" && target.GetComponent<Dropdown> () is Dropdown drop && drop != null)

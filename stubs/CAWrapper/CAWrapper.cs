@@ -24,59 +24,61 @@ public static class CAWrapper
 		GameObject.Find (listener)?.SendMessage (message, value);
 	}
 
-	static void Load (HashSet<int> ads, int sceneIndex, string answer)
+	/// <summary>A load for the scene, answered on the next frame to the bridge's message, e.g. onInterstitial + LoadResult.</summary>
+	static void Load (HashSet<int> ads, int sceneIndex, string messages)
 	{
 		NextFrame.Run (() => {
 			ads.Add (sceneIndex);
-			Answer (answer, "loaded");
+			Answer (messages + "LoadResult", "loaded");
 		});
 	}
 
-	static bool Take (HashSet<int> ads, int sceneIndex)
+	static bool Has (HashSet<int> ads, int sceneIndex)
 	{
-		return ads.Remove (sceneIndex) || ads.Remove (-1);
+		return ads.Contains (sceneIndex) || ads.Contains (-1);
+	}
+
+	/// <summary>Shows a loaded ad: prints it, answers shown and what follows it (such as completed), and puts it on show.</summary>
+	static bool Show (HashSet<int> ads, int sceneIndex, string what, string messages, params string[] after)
+	{
+		if (!ads.Remove (sceneIndex) && !ads.Remove (-1))
+			return false;
+		Debug.Log ("CAWrapper showed " + what + " for scene " + sceneIndex);
+		string scene = sceneIndex.ToString ();
+		Answer (messages + "Shown", scene);
+		foreach (string message in after)
+			Answer (messages + message, scene);
+		AdOnShow.Show (() => Answer (messages + "Clicked", scene), () => Answer (messages + "Closed", scene));
+		return true;
 	}
 
 	public static void loadInterstitialForScene (int sceneIndex)
 	{
-		Load (interstitials, sceneIndex, "onInterstitialLoadResult");
+		Load (interstitials, sceneIndex, "onInterstitial");
 	}
 
 	public static bool hasInterstitialForScene (int sceneIndex)
 	{
-		return interstitials.Contains (sceneIndex) || interstitials.Contains (-1);
+		return Has (interstitials, sceneIndex);
 	}
 
 	public static bool showInterstitial (int sceneIndex)
 	{
-		if (!Take (interstitials, sceneIndex))
-			return false;
-		Debug.Log ("CAWrapper showed an interstitial for scene " + sceneIndex);
-		string scene = sceneIndex.ToString ();
-		Answer ("onInterstitialShown", scene);
-		AdOnShow.Show (() => Answer ("onInterstitialClicked", scene), () => Answer ("onInterstitialClosed", scene));
-		return true;
+		return Show (interstitials, sceneIndex, "an interstitial", "onInterstitial");
 	}
 
 	public static void requestRewardedVideo (int sceneIndex)
 	{
-		Load (rewardedVideos, sceneIndex, "onRewardedVideoLoadResult");
+		Load (rewardedVideos, sceneIndex, "onRewardedVideo");
 	}
 
 	public static bool isRewardedVideoAvailable (int sceneIndex)
 	{
-		return rewardedVideos.Contains (sceneIndex) || rewardedVideos.Contains (-1);
+		return Has (rewardedVideos, sceneIndex);
 	}
 
 	public static bool showRewardedVideo (int sceneIndex)
 	{
-		if (!Take (rewardedVideos, sceneIndex))
-			return false;
-		Debug.Log ("CAWrapper showed a rewarded video for scene " + sceneIndex);
-		string scene = sceneIndex.ToString ();
-		Answer ("onRewardedVideoShown", scene);
-		Answer ("onRewardedVideoCompleted", scene);
-		AdOnShow.Show (() => Answer ("onRewardedVideoClicked", scene), () => Answer ("onRewardedVideoClosed", scene));
-		return true;
+		return Show (rewardedVideos, sceneIndex, "a rewarded video", "onRewardedVideo", "Completed");
 	}
 }
