@@ -369,6 +369,7 @@ public static partial class Scenes
 	{
 		GameObject car = At (Obj (name, parent, true, typeof (splineMove), typeof (Animation)), x, z);
 		car.GetComponent<splineMove> ().onStart = true;
+		car.GetComponent<splineMove> ().loop = true;
 		Route (car, parent, 20, 0);
 		var stop = Obj ("Stop", car, true, typeof (SphereCollider), typeof (TrafficController)).GetComponent<TrafficController> ();
 		stop.GetComponent<SphereCollider> ().isTrigger = true;

@@ -57,6 +57,19 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void ATrafficCarHaltsWhileThePlayerIsAtItAndDrivesOnWhenThePlayerLeavesLateInALevel ()
+	{
+		Enter (3);
+		Transform car = Engine.Find ("NPCManager/Car1").transform;
+		Play.Do (Ok, "wait 40", "goto NPCManager/Car1/Stop", "wait 2");
+		Vector3 halted = car.position;
+		Play.Do ("wait 1");
+		Assert.Equal (halted, car.position);
+		Play.Do ("goto Levels/Level3/Start", "wait 2");
+		Assert.NotEqual (halted, car.position);
+	}
+
+	[Fact]
 	public void TheTutorialLeadsThroughItsStepsToTheEndDialogAndUnlocksLevelOne ()
 	{
 		Enter (0, 0);

@@ -1,4 +1,4 @@
-// Stands in for the Simple Waypoint System's splineMove: moves its object along waypoints, with start, pause, resume and stop.
+// Stands in for the Simple Waypoint System's splineMove: moves its object along waypoints, with start, pause, resume and stop; a looping route starts over from its first waypoint.
 using UnityEngine;
 
 namespace SWS {
@@ -6,6 +6,8 @@ namespace SWS {
 		public Transform[] waypoints = new Transform[0];
 		public float speed = 5f;
 		public bool onStart;
+		/// <summary>Scene setting: from the last waypoint the mover goes back to the first and on again.</summary>
+		public bool loop;
 		public bool moving { get; private set; }
 		public bool paused { get; private set; }
 		int next;
@@ -47,6 +49,8 @@ namespace SWS {
 		{
 			if (!moving || paused)
 				return;
+			if (next >= waypoints.Length && loop)
+				next = 0;
 			if (next >= waypoints.Length) {
 				moving = false;
 				return;
