@@ -83,7 +83,9 @@ class CAAdmobBannerAd : AdNetwork
                 break;
         }
 
-        // Each call builds and loads a new view with its own event subscriptions.
+        // Each call builds and loads a new view with its own event subscriptions, in place of the one before.
+        if (bannerView != null)
+            bannerView.Destroy();
         bannerView = new BannerView(adIDs["adUnitID"],
             size,
             position);

@@ -57,7 +57,7 @@ public class CAAdmobNative : AdNetwork
 
         adLoader.OnCustomNativeTemplateAdLoaded += this.HandleCustomNativeAdLoaded;
         adLoader.OnAdFailedToLoad += this.HandleNativeAdFailedToLoad;
-        adLoader.LoadAd(new AdRequest.Builder().Build());
+        adLoader.LoadAd(CAAdmob.Instance.createAdRequest());
         return true;
     }
 

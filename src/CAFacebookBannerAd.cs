@@ -60,7 +60,9 @@ internal class CAFacebookBannerAd : AdNetwork
 				break;
 		}
 
-	    // Create a banner's ad view with a unique placement ID
+	    // Create a banner's ad view with a unique placement ID, in place of the one shown before.
+	    if (adView != null)
+	        adView.Dispose();
 	    adView = new AudienceNetwork.AdView(adIDs["adUnitID"], adSize);
 
 	    // Register the ad view for logging

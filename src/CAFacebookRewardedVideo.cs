@@ -25,13 +25,15 @@ public class CAFacebookRewardedVideo : AdNetwork
 	}
 
 	/// <summary>
-	/// Every call replaces rewardedVideoAd with a new unit and registers the callbacks on that
-	/// unit.
+	/// Every call disposes rewardedVideoAd, replaces it with a new unit and registers the callbacks
+	/// on that unit.
 	/// </summary>
 	public override void requestAd(PlaceholderName placeholder=PlaceholderName.None)
 	{
 		// Create the rewarded video unit with a placement ID (generate your own on the Facebook app settings).
 		// Use different ID for each ad placement in your app.
+		if (rewardedVideoAd != null)
+			rewardedVideoAd.Dispose();
 		rewardedVideoAd = new AudienceNetwork.RewardedVideoAd(adIDs["adUnitID"]);
 
 		// Register the ad with the ConsoliAds game object.

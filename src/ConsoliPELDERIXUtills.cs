@@ -11,6 +11,7 @@ public class ConsoliPELDERIXUtills{
 		if (NativeClass != null)
 		{
 			NativeClass.CallStatic("showExitDialog");//Calling Static Method
+			NativeClass.Dispose();
 		}
 		showAd (0);
 	}
@@ -80,6 +81,7 @@ public class ConsoliPELDERIXUtills{
 			if (NativeClass != null)
 			{
 				NativeClass.CallStatic("showToast","No Video is Availble, Please Try Later.");//Calling Static Method
+				NativeClass.Dispose();
 			}
 		}
 	}

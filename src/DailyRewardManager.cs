@@ -21,7 +21,8 @@ public class DailyRewardManager : MonoBehaviour {
 			StartCoroutine (ShowDailyAward());
 		}
 
-		// Static fields outlive scene reloads, so gameStartTime is recorded once per app run.
+		// Static fields outlive scene reloads, so gameStartTime is first recorded once per app run; below, each
+		// Awake moves it up to the time counted so far.
 		if (!GameConstants.adjustTimer)
 		{
 			GameConstants.adjustTimer = true;
@@ -39,6 +40,7 @@ public class DailyRewardManager : MonoBehaviour {
 		TimeSpan tempdifferenceOld = TimeSpan.Parse(PlayerPrefs.GetString("differnce",differenceInDate1.ToString()));
 		GameConstants.difference = tempdifferenceOld;
 		GameConstants.difference +=differenceInDate1;
+		GameConstants.gameStartTime = currentDate.ToBinary();
 		Debug.Log ("Difference of Days: " + GameConstants.difference.Days);
 		if(GameConstants.difference.Days > 0)
 		{

@@ -226,7 +226,7 @@ public class GamePlayManager : MonoBehaviour {
 		if(!GameConstants.isShowingWarning){
 			GameConstants.isShowingWarning = true;
 			SoundManager.instance.PlayWarningBeepSound(true);
-			StartCoroutine(DisplayWarning());
+			StartCoroutine("DisplayWarning");
 			StartCoroutine(OffBeepSound());
 		}
 	}
@@ -236,7 +236,7 @@ public class GamePlayManager : MonoBehaviour {
 
 		SoundManager.instance.PlayWarningBeepSound(false);
 
-		StopCoroutine(DisplayWarning());
+		StopCoroutine("DisplayWarning");
 		SetTexture(robotTextures[GameConstants.currentRobot]);
 	}
 
@@ -246,7 +246,7 @@ public class GamePlayManager : MonoBehaviour {
 			SetTexture(robotDeathTexture);
 			yield return new WaitForSeconds(0.75f);
 			SetTexture(robotTextures[GameConstants.currentRobot]);
-			StartCoroutine(DisplayWarning());
+			StartCoroutine("DisplayWarning");
 		}
 	}
 

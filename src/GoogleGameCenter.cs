@@ -129,7 +129,7 @@ public class GoogleGameCenter : MonoBehaviour {
 							txt = txt + "\n" + tmpScore.formattedValue + " by " + ( (user != null) ? user.userName : ("**unk_" + tmpScore.userID + "**"));
 							Debug.Log (txt);
 							topScoreInfo.name = (user != null) ? user.userName : tmpScore.userID;
-							topScoreInfo.score = System.Convert.ToInt64(tmpScore.formattedValue);
+							topScoreInfo.score = tmpScore.value;
 							Debug.Log ("Top User Fetched with UserName:::"+topScoreInfo.name+" Having Score:: "+topScoreInfo.score);
 						});
 

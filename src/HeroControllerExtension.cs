@@ -40,7 +40,7 @@ public class HeroControllerExtension : MonoBehaviour
 
 				public void ApplyDamage (float damage)
 				{
-								if (!GameConstants.levelFailed || !GameConstants.levelComplete) {
+								if (!GameConstants.levelFailed && !GameConstants.levelComplete) {
 												healthLeft = healthLeft - damage;
 												if (healthLeft < 0) {
 																healthLeft = 0;

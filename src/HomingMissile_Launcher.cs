@@ -40,8 +40,7 @@ public class HomingMissile_Launcher : MonoBehaviour
 		
 				void fireRocket ()
 				{
-								if ((enemiesInScene.Length > 0) && (enemiesInScene [0] != null)) {
-												closestTarget = findClosestTarget ();
+								if ((closestTarget = findClosestTarget ()) != null) {
 												enemyFound = true;
 								} else
 												closestTarget = noTarget;
@@ -51,6 +50,8 @@ public class HomingMissile_Launcher : MonoBehaviour
 				{
 								float distanceSqr = Mathf.Infinity;
 								for (int item = 0; item < enemiesInScene.Length; item++) {
+												if (enemiesInScene [item] == null)
+																continue;
 												Vector3 directionToTarget = enemiesInScene [item].transform.position - rocketLauncher.transform.position;
 												float currentDistanceSqrt = directionToTarget.sqrMagnitude;
 												if (currentDistanceSqrt < distanceSqr) {

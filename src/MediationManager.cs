@@ -256,6 +256,8 @@ public class MediationManager {
 			if(sceneIndex < this.scenesArray.Length && this.scenesArray[sceneIndex].bannerDetails.enabled) {
 				CAScene scene = this.scenesArray[sceneIndex];
 				AdNetwork currentAdNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)scene.bannerDetails.adType];
+				if(currentAdNetwork == null)
+					return;
 				if(currentVisibleBanner != AdNetworkNameBanner.NONE) {
 					if(currentVisibleBanner != (AdNetworkNameBanner)currentAdNetwork.networkName) {
 						AdNetwork prAdNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)currentVisibleBanner];
@@ -451,6 +453,8 @@ public class MediationManager {
 
 		CAScene scene = scenesArray[index];
 		scene.rewardedVideoDetails.Count = 0;
+		if(scene.rewardedVideoDetails.networkList.Length == 0)
+			return;
 
 		AdNetworkName networkName = (AdNetworkName)scene.rewardedVideoDetails.networkList[scene.rewardedVideoDetails.Count];
 
@@ -710,6 +714,9 @@ public class MediationManager {
 	/// <param name="type">Type.</param>
 	void saveAdNetworkClick(AdNetworkName type, AdFormat format) {
 		AdNetwork adNetworkObj = (AdNetwork)this.adNetworksObjHashTable[type];
+		// A further click on an ad whose first click already ended its showing counts no more.
+		if(adNetworkObj.shownForSceneIndex == -1)
+			return;
 
 		CAScene scene = this.scenesArray[adNetworkObj.shownForSceneIndex];
 

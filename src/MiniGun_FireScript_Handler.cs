@@ -50,9 +50,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 		isTargetLocked = true;
 	}
 	void LateUpdate(){
-			if(Physics.Linecast(startPosition.position,transform.GetChild(0).position,out hit)){
-
-				if(hit.transform.CompareTag("Enemy")){
+			if(Physics.Linecast(startPosition.position,transform.GetChild(0).position,out hit) && hit.transform.CompareTag("Enemy")){
 				if(isTargetLocked){
 						if(!cam.isShakeRunning){
 							cam.shakeIntensity = 0.03f;
@@ -77,16 +75,17 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 					}
 					else if(!onceAgain){
 						onceAgain = true;
-						StartCoroutine(scanTarget());
+						StartCoroutine("scanTarget");
 					}
 				}
-				else {
+				else if(firing || onceAgain || isTargetLocked){
 						greenCrossHair.SetActive(true);
 						redCrossHair.SetActive(false);
 						isTargetLocked = false;
 						scanner.SetActive(false);
 						targetLocked.SetActive(false);
 						onceAgain = false;
+						StopCoroutine("scanTarget");
 
 
 						once = false;
@@ -97,7 +96,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 						ParticleSystem.EmissionModule emission = pst.emission;
 						emission.enabled = false;
 					}
-			}
 
 		Debug.DrawLine(startPosition.position,transform.GetChild(0).position,Color.red);
 	}

@@ -76,6 +76,7 @@ public class RTBNetworkManager {
             yield break;
         }
 		string response = getResponseString (www);
+		www.Dispose();
 		JSONNode node = JSONNode.Parse (response);
 
 		// Success needs a "message" containing "completed". Any other response is reported as a

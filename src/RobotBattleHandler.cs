@@ -38,12 +38,12 @@ public class RobotBattleHandler : MonoBehaviour {
 
     void SelectSpawnPositions()
     {
-        positionMatched = true;
         // Integer Random.Range excludes the maximum, so min 2 and max 5 give 2, 3 or 4;
         // newPositions and lastSpawnPosition must hold that many.
         numberOfEnemiesToSpawn = Random.Range(minimumEnemiesToSpawn, maximumEnemiesToSpawn);
         for(int i=0;i<numberOfEnemiesToSpawn;i++)
         {
+            positionMatched = true;
             newPositions[i] = Random.Range(0, spawnPositions.Length);
             while (positionMatched)
             {

@@ -142,9 +142,9 @@ public class Subscribe : MonoBehaviour {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
             BackgroundWorking.SetActive(true);
+            ErrorMessage.SetActive(false);
             SendingHTTPRequest();
           
-            ErrorMessage.SetActive(false);
         }
         else
         {
@@ -156,7 +156,7 @@ public class Subscribe : MonoBehaviour {
     {
         try
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://publisher-c.example/ads_mgmt/controllers/set_subscription.php");
+            var request = (HttpWebRequest)WebRequest.Create("https://publisher-c.example/ads_mgmt/controllers/set_subscription.php");
             request.Method = "POST";
             request.ContentType = "application/json";
             request.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
@@ -204,6 +204,9 @@ public class Subscribe : MonoBehaviour {
         catch (System.Net.WebException ex)
         {
             Console.WriteLine(ex.Message);
+            ErrorMessage.GetComponent<Text>().text = "Connection Timeout! Try again.";
+            BackgroundWorking.SetActive(false);
+            ErrorMessage.SetActive(true);
         }
 
     }
@@ -255,6 +258,7 @@ public class Subscribe : MonoBehaviour {
 			ErrorMessage.SetActive (false);
 			temp.transform.GetChild (2).gameObject.SetActive (false);
 		} else {
+			email = string.Empty;
 			ErrorMessage.GetComponent<Text> ().text = "Invalid Email! Kindly Correct your Email Address";
 			ErrorMessage.SetActive (true);
 			temp.transform.GetChild (2).gameObject.SetActive (true);
@@ -263,7 +267,7 @@ public class Subscribe : MonoBehaviour {
 	}
 	bool IsValidEmail(string temp){
 		var input = temp;
-		var emailRegex = new System.Text.RegularExpressions.Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+		var emailRegex = new System.Text.RegularExpressions.Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 		var match = emailRegex.Match(input);
 		return match.Success;
 	}

@@ -12,6 +12,10 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
 		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 	}
 
+	void OnDestroy () {
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
+	}
+
 	public void purchaseIAppItem(){
 		PELDERIXInAppPurchases.PurchaseItem("com.pelderix.fighter.captain.flyingrobot.games.double_health", this);
 	}

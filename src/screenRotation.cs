@@ -74,6 +74,8 @@ public class screenRotation : MonoBehaviour
 				// Below 10 fps it snaps straight to the target.
 				smoothPivotOffset = Vector3.Lerp (smoothPivotOffset, targetPivotOffset, smooth * Time.deltaTime);
 				smoothCamOffset = Vector3.Lerp (smoothCamOffset, targetCamOffset, smooth * Time.deltaTime);
+				// Behind the player as the camera faces, so it follows the player and orbits it.
+				cam.position = player.position + camYRotation * smoothPivotOffset + camYRotation * smoothCamOffset;
 				
 		}
 

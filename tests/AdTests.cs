@@ -85,6 +85,12 @@ public class AdTests
 		Play.Do ("send GpUi ShowLevelCompleteDialogue", "wait 2.5");
 		Assert.Contains ("AdMob showed a smart banner", Play.Do ("tap LevelComplete/Next NextClicked", "wait 0.1"));
 		Assert.True (Play.Shown ("LevelSelection"));
+
+		// A banner network that has no adapter shows nothing.
+		Play.Start ();
+		ConsoliAds.Instance.scenes [0].bannerDetails.adType = AdNetworkNameBanner.APPLOVINBANNER;
+		Assert.DoesNotContain ("banner", Play.Do ("send Consent callbackFromConsent true", "wait 5.5"));
+		Assert.Empty (Engine.errors);
 	}
 
 	[Fact]
@@ -245,6 +251,10 @@ public class AdTests
 			ConsoliAds.Instance.scenes [(int)PlaceholderName.GamePlay].interstitialAndVideoDetails.networkList);
 		Assert.Contains (AdMobShown, Play.Do ("tap AdTest showGamePlayAd"));
 		Assert.Contains ("CAWrapper showed a rewarded video", Play.Do ("tap AdTest showRewardedVideo"));
+
+		// An answer that lists no rewarded network loads none.
+		RTBManager.Instance.onRequestSucceedWithScene (AdFormat.REWARDED, 4, new CAScene { rewardedVideoDetails = new CARewardedVideoMediationDetails { networkList = new AdNetworkNameRewardedVideo [0] } });
+		Assert.False (ConsoliAds.Instance.IsRewardedVideoAvailable (4));
 	}
 
 	[Fact]

@@ -52,8 +52,9 @@ public class GameplayTests
 	{
 		Enter (3);
 		Transform cam = Engine.Find ("MainCamera").transform;
-		Play.Do (Ok, "axis Horizontal_Touch 1", "wait 0.5", "axis Horizontal_Touch 0");
+		Play.Do (Ok, "axis Horizontal_Touch 1", "wait 0.5", "axis Horizontal_Touch 0", "goto Levels/Level3/Criminals/Criminal0", "wait 1");
 		Assert.InRange ((cam.eulerAngles.y + 180) % 360 - 180, -22f, -18f);
+		Assert.InRange (Vector3.Distance (cam.position + cam.forward * 3, Engine.Find ("Player").transform.position + Vector3.up * 1.7f), 0f, 0.01f);
 	}
 
 	[Fact]
@@ -99,9 +100,13 @@ public class GameplayTests
 		Enter (3);
 		Play.Do (Ok, "aim Levels/Level3/Criminals/Criminal0", "wait 0.3");
 		Assert.True (Play.Shown ("GpUi/Controls/Scanner"));
-		Play.Do ("wait 2");
+		Play.Do ("wait 0.3");
 		Assert.True (Play.Shown ("GpUi/Controls/TargetLocked"));
+		Play.Do ("wait 2");
 		Assert.Equal ("1/3", Text ("GpUi/Controls/Kills"));
+		// The killed criminal no longer blocks the line, so the gun stops.
+		Assert.False (Play.Shown ("GpUi/Controls/TargetLocked"));
+		Assert.False (Engine.Find ("Player/MiniGun").GetComponent<MiniGun_FireScript_Handler> ().firing);
 		Play.Do (Kill (3).Skip (2).ToArray ());
 		Play.Do ("wait 4");
 		Assert.True (Play.Shown ("GpUi/LevelComplete"));
@@ -157,6 +162,8 @@ public class GameplayTests
 		Assert.True (Play.Shown ("GpUi/LevelFail/TimeUp"));
 		Assert.True (Play.Shown ("GpUi/LevelFail/DoubleTime"));
 		Assert.False (Play.Shown ("GpUi/LevelFail/WatchVideo"));
+		Play.Do ("goto Levels/Level3/Criminals/Criminal0", "wait 5");
+		Assert.False (Play.Shown ("GpUi/Glow"));
 		Play.Do ("tap GpUi/LevelFail/Restart RestartClicked", "wait 15", Ok, "goto Levels/Level3/Criminals/Criminal0", "wait 5");
 		Assert.True (Play.Shown ("GpUi/Glow"));
 		Play.Do ("wait 2");

@@ -10,11 +10,13 @@ using Xunit;
 
 public class ServerTests
 {
-	/// <summary>Runs before any test: WWW's and the form's HTTP clients read http_proxy once, at their first request.</summary>
+	/// <summary>Runs before any test: WWW's and the form's HTTP clients read http_proxy and https_proxy once, at their
+	/// first request. The server's certificate is trusted through SSL_CERT_FILE, which .ci/run sets.</summary>
 	[ModuleInitializer]
 	internal static void UseStandInServer ()
 	{
 		Environment.SetEnvironmentVariable ("http_proxy", "http://127.0.0.1:8085");
+		Environment.SetEnvironmentVariable ("https_proxy", "http://127.0.0.1:8085");
 	}
 
 	[Fact]
@@ -26,7 +28,16 @@ public class ServerTests
 		string refused = Play.Do ("tap Subscribe/Window/Email text ann@example", "tap Subscribe/Window/Submit Submit");
 		Assert.DoesNotContain ("set_subscription", refused);
 		Assert.Equal ("Please Fill all Require fields for subscription.", Engine.Find ("Subscribe/Window/ErrorMessage").GetComponent<UnityEngine.UI.Text> ().text);
-		string sent = Play.Do ("tap Subscribe/Window/Email text ann@example.com", "tap Subscribe/Window/Submit Submit");
+		// With the server out of reach, the form says so and stays open for another try.
+		System.Net.IWebProxy proxy = System.Net.WebRequest.DefaultWebProxy;
+		System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy ("http://127.0.0.1:1");
+		Play.Do ("tap Subscribe/Window/Email text ann@example.info", "tap Subscribe/Window/Submit Submit");
+		System.Net.WebRequest.DefaultWebProxy = proxy;
+		Assert.Equal ("Connection Timeout! Try again.", Engine.Find ("Subscribe/Window/ErrorMessage").GetComponent<UnityEngine.UI.Text> ().text);
+		Assert.True (Play.Shown ("Subscribe/Window/ErrorMessage"));
+		Assert.False (Play.Shown ("Subscribe/Window/Working"));
+		string sent = Play.Do ("tap Subscribe/Window/Submit Submit");
+		Assert.Contains ("https://publisher-c.example/", sent);
 		Assert.Contains ("subscription saved", sent);
 		Assert.Equal (1, Play.Int ("Subscription"));
 		Assert.False (Play.Shown ("Subscribe/Window"));

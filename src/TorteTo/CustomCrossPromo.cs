@@ -14,17 +14,18 @@ namespace TorteTo
 	
 		/// <summary>
 		/// Static lists outlive this instance, so a later enable reuses downloaded icons instead of
-		/// fetching them again.
+		/// fetching them again, once every icon request has finished.
 		/// </summary>
 		static List<string> packages = null;
 		static List<CustomSprite> promotionalSprites = null;
 		static bool haltEverything = false;
+		static bool texturesMade = false;
 		public string ApplicationPackage;
 		public bool is3DGame;
 		List<string> packageCheck = null;
 		private int currentPromotionIndex = -1;
 		private IEnumerator makeTextures(){
-			
+			promotionalSprites.Clear();
 			for(int i = 0;i<packages.Count;i++){
 				if(is3DGame)
 					url = "http://promo-server.example/CrossPromotion/"+platform+"/icons/"+packages[i]+".png";
@@ -56,6 +57,7 @@ namespace TorteTo
 				}
 			}
 			Debug.Log("Promotions" + promotionalSprites.Count);		
+			texturesMade = true;
 			log("Packages::"+packages.Count);
 			// Rotation starts only after every icon request has finished; failed icons are left
 			// out of the list.
@@ -74,7 +76,7 @@ namespace TorteTo
 		
 			// Reset on every enable, so each package reports at most one impression per enable.
 			packageCheck = new List<string>();
-			if(promotionalSprites.Count == 0){
+			if(promotionalSprites.Count == 0 || !texturesMade){
 				string URL;
 				if(is3DGame)
 					URL = "http://promo-server.example/CrossPromotion/"+platform+"/Settings/crossPromo.txt";
@@ -141,6 +143,8 @@ namespace TorteTo
 		
 		
 		public void onClick(){
+			if(currentPromotionIndex < 0 || currentPromotionIndex >= promotionalSprites.Count)
+				return;
 			try{
 				StartCoroutine(updateClickCounter());
 			}catch(Exception e){

@@ -44,6 +44,8 @@ namespace AudienceNetwork
 
 		public void Dispose ()
 		{
+			if (disposed)
+				return;
 			disposed = true;
 			Debug.Log ("Audience Network removed the banner: " + placementId);
 		}

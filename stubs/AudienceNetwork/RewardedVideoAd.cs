@@ -14,7 +14,7 @@ namespace AudienceNetwork
 		public event Action RewardedVideoAdDidClose;
 
 		readonly string placementId;
-		bool loaded;
+		bool loaded, disposed;
 
 		public RewardedVideoAd (string placementId) { this.placementId = placementId; }
 
@@ -23,6 +23,8 @@ namespace AudienceNetwork
 		public void LoadAd ()
 		{
 			NextFrame.Run (() => {
+				if (disposed)
+					return;
 				loaded = true;
 				RewardedVideoAdDidLoad?.Invoke ();
 			});
@@ -37,6 +39,12 @@ namespace AudienceNetwork
 			RewardedVideoAdWillLogImpression?.Invoke ();
 			AdOnShow.Show (() => RewardedVideoAdDidClick?.Invoke (), () => RewardedVideoAdDidClose?.Invoke ());
 			return true;
+		}
+
+		public void Dispose ()
+		{
+			disposed = true;
+			loaded = false;
 		}
 	}
 }

@@ -39,6 +39,8 @@ namespace GoogleMobileAds.Api
 
 		public void Destroy ()
 		{
+			if (destroyed)
+				return;
 			destroyed = true;
 			Debug.Log ("AdMob removed the banner: " + adUnitId);
 		}

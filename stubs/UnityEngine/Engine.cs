@@ -412,6 +412,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal bool finished;
 		object waitFor;
 		float resumeAt;

@@ -188,10 +188,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName, object value)
 		{
 			MethodInfo m = Engine.FindMethod (GetType (), methodName);
-			return StartCoroutine ((IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value }));
+			Coroutine c = StartCoroutine ((IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value }));
+			if (c != null)
+				c.name = methodName;
+			return c;
 		}
 
-		public void StopCoroutine (IEnumerator routine) { Engine.coroutines.RemoveAll (c => c.owner == this && c.routine == routine); }
+		/// <summary>Stops the coroutines that were started by this name.</summary>
+		public void StopCoroutine (string methodName) { Engine.coroutines.RemoveAll (c => c.owner == this && c.name == methodName); }
 
 		public void Invoke (string methodName, float time) { Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.invokes.Add (new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate }); }

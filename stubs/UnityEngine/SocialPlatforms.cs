@@ -66,6 +66,7 @@ namespace UnityEngine.SocialPlatforms
 	public interface IScore
 	{
 		string userID { get; }
+		long value { get; }
 		string formattedValue { get; }
 	}
 
@@ -100,6 +101,7 @@ namespace UnityEngine.SocialPlatforms
 	internal class Score : IScore
 	{
 		public string userID { get; set; }
+		public long value { get; set; }
 		public string formattedValue { get; set; }
 	}
 
@@ -115,7 +117,7 @@ namespace UnityEngine.SocialPlatforms
 		{
 			long best;
 			scores = Social.scores.TryGetValue (id, out best)
-				? new IScore[] { new Score { userID = Social.player.id, formattedValue = best.ToString () } }
+				? new IScore[] { new Score { userID = Social.player.id, value = best, formattedValue = best.ToString () } }
 				: new IScore[0];
 			callback (true);
 		}

@@ -1,6 +1,8 @@
 // Stands in for the web servers the game calls by name: the subscription form (publisher-c.example), the
 // cross-promotion list, icons and stats (promo-server.example) and the ad server (NetworkLayer's serverUrl + "2" and "3").
-// The game reaches it through http_proxy=http://127.0.0.1:PORT, so most requests come in proxy form.
+// The game reaches it through http_proxy=http://127.0.0.1:PORT, so most requests come in proxy form; an https request
+// (the subscription form's) comes through https_proxy as a tunnel, which ends here in TLS with a certificate made at
+// start and written beside the program as server.pem, for the client's trust setting SSL_CERT_FILE.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -8,7 +10,10 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
@@ -20,10 +25,13 @@ static class Program
 	static readonly Dictionary<string, int[]> promoCounts = new Dictionary<string, int[]> ();
 	static readonly byte[] icon = BlankPng (64);
 	static readonly object gate = new object ();
+	const string SecureHost = "publisher-c.example";
+	static X509Certificate2 certificate;
 
 	static void Main (string[] args)
 	{
 		int port = args.Length > 0 ? int.Parse (args[0]) : 8085;
+		certificate = Certificate ();
 		var listener = new TcpListener (IPAddress.Loopback, port);
 		listener.Start ();
 		Console.WriteLine ("stand-in server on 127.0.0.1:" + port);
@@ -36,11 +44,16 @@ static class Program
 	static void Serve (TcpClient client)
 	{
 		using (client) {
-			var stream = new BufferedStream (client.GetStream ());
-			string[] request = ReadLine (stream).Split (' ');
-			var headers = new Dictionary<string, string> (StringComparer.OrdinalIgnoreCase);
-			for (string line = ReadLine (stream); line != ""; line = ReadLine (stream))
-				headers[line.Substring (0, line.IndexOf (':'))] = line.Substring (line.IndexOf (':') + 1).Trim ();
+			Stream stream = new BufferedStream (client.GetStream ());
+			string[] request = ReadHead (stream, out Dictionary<string, string> headers);
+			if (request[0] == "CONNECT") {
+				stream.Write (Encoding.ASCII.GetBytes ("HTTP/1.1 200 Connection established\r\n\r\n"));
+				stream.Flush ();
+				var tls = new SslStream (client.GetStream ());
+				tls.AuthenticateAsServer (certificate);
+				stream = new BufferedStream (tls);
+				request = ReadHead (stream, out headers);
+			}
 			if (headers.ContainsKey ("Expect")) {
 				stream.Write (Encoding.ASCII.GetBytes ("HTTP/1.1 100 Continue\r\n\r\n"));
 				stream.Flush ();
@@ -108,6 +121,27 @@ static class Program
 	static (int, string, byte[], string) Json (JsonNode reply, string note)
 	{
 		return (200, "application/json", Encoding.UTF8.GetBytes (reply.ToJsonString ()), note);
+	}
+
+	static string[] ReadHead (Stream stream, out Dictionary<string, string> headers)
+	{
+		string[] request = ReadLine (stream).Split (' ');
+		headers = new Dictionary<string, string> (StringComparer.OrdinalIgnoreCase);
+		for (string line = ReadLine (stream); line != ""; line = ReadLine (stream))
+			headers[line.Substring (0, line.IndexOf (':'))] = line.Substring (line.IndexOf (':') + 1).Trim ();
+		return request;
+	}
+
+	/// <summary>A self-signed certificate for the https host, its PEM written beside the program.</summary>
+	static X509Certificate2 Certificate ()
+	{
+		var request = new CertificateRequest ("CN=" + SecureHost, ECDsa.Create (ECCurve.NamedCurves.nistP256), HashAlgorithmName.SHA256);
+		var names = new SubjectAlternativeNameBuilder ();
+		names.AddDnsName (SecureHost);
+		request.CertificateExtensions.Add (names.Build ());
+		X509Certificate2 made = request.CreateSelfSigned (DateTimeOffset.Now.AddDays (-1), DateTimeOffset.Now.AddYears (1));
+		File.WriteAllText (Path.Combine (dir, "server.pem"), made.ExportCertificatePem ());
+		return made;
 	}
 
 	static string ReadLine (Stream stream)
