@@ -125,11 +125,11 @@ public class GoogleGameCenter : MonoBehaviour {
 						Social.LoadUsers (new string[] { lb.scores[0].userID }, (users) => {
 							string txt = "Leaderboard loading: " + lb.title + " count = " + lb.scores.Length;
 							IUserProfile user = (users != null && users.Length > 0) ? users[0] : null;
-							IScore tmpScore = lb.scores[0];
-							txt = txt + "\n" + tmpScore.formattedValue + " by " + ( (user != null) ? user.userName : ("**unk_" + tmpScore.userID + "**"));
+							IScore topScore = lb.scores[0];
+							txt = txt + "\n" + topScore.formattedValue + " by " + ( (user != null) ? user.userName : ("**unk_" + topScore.userID + "**"));
 							Debug.Log (txt);
-							topScoreInfo.name = (user != null) ? user.userName : tmpScore.userID;
-							topScoreInfo.score = tmpScore.value;
+							topScoreInfo.name = (user != null) ? user.userName : topScore.userID;
+							topScoreInfo.score = topScore.value;
 							Debug.Log ("Top User Fetched with UserName:::"+topScoreInfo.name+" Having Score:: "+topScoreInfo.score);
 						});
 

@@ -376,9 +376,9 @@ public class GpUiManager : MonoBehaviour
 								ConsoliPELDERIXUtills.showAd (adNumber);
 				}
 
-				public void UpdateEnemyBar (string enemiesKilledSoFar)
+				public void UpdateEnemyBar (string killCountText)
 				{
-								criminalCount.text = enemiesKilledSoFar;
+								criminalCount.text = killCountText;
 				}
 
 				public void UpdateHealthBar (float healthLeft)

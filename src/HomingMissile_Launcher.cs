@@ -10,7 +10,7 @@ public class HomingMissile_Launcher : MonoBehaviour
 
 				public GameObject[] enemiesInScene;
 
-				private GameObject temp;
+				private GameObject closestEnemy;
 
 				public float velocity;
 
@@ -53,13 +53,13 @@ public class HomingMissile_Launcher : MonoBehaviour
 												if (enemiesInScene [item] == null)
 																continue;
 												Vector3 directionToTarget = enemiesInScene [item].transform.position - rocketLauncher.transform.position;
-												float currentDistanceSqrt = directionToTarget.sqrMagnitude;
-												if (currentDistanceSqrt < distanceSqr) {
-																temp = enemiesInScene [item];
-																distanceSqr = currentDistanceSqrt;
+												float currentDistanceSqr = directionToTarget.sqrMagnitude;
+												if (currentDistanceSqr < distanceSqr) {
+																closestEnemy = enemiesInScene [item];
+																distanceSqr = currentDistanceSqr;
 												}
 								}
-								return temp;
+								return closestEnemy;
 				}
 		
 				void OnCollisionEnter (Collision col)

@@ -14,10 +14,10 @@ public class LevelSelectionScript : MonoBehaviour ,IGSSInAppPurchases {
 	public GameObject ModeSelection;
 	public GameObject simpleLevels;
 	public GameObject contractLevels;
-	public static LevelSelectionScript lsh;
+	public static LevelSelectionScript instance;
 	public GameObject tickImage;
 	public void Awake(){
-		lsh = this;
+		instance = this;
 		unlockLevels();
 		if (PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked,0) ==GameConstants.TotalLevels) {
 			unlockAllButton.SetActive(false);

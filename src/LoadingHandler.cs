@@ -11,9 +11,9 @@ public class LoadingHandler : MonoBehaviour {
 	}
 	IEnumerator LoadIt () {
 		while(LoadingLayer.color.a>0){
-			Color temp = LoadingLayer.color;
-			temp.a -=alphaDecreaseAmount;
-			LoadingLayer.color = temp;
+			Color color = LoadingLayer.color;
+			color.a -=alphaDecreaseAmount;
+			LoadingLayer.color = color;
 			yield return new WaitForSeconds(0.05f);
 		}
 	}

@@ -32,13 +32,11 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 	public GameObject redCrossHair;
 	public ShakeCamera cam;
 	public Material playerMat;
-	Color temp;
 	bool isTargetLocked = false;
 	bool onceAgain = false;
 	// Use this for initialization
 	void Start () {
 		pst =bulletTracer.GetComponent<ParticleSystem>();
-		ParticleSystem.EmissionModule emission = pst.emission;
 
 	}
 	IEnumerator scanTarget(){
@@ -110,8 +108,8 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 		}
 	}
 
-	public void fireButton_State(bool temp){
-			if (temp) {
+	public void fireButton_State(bool isPressed){
+			if (isPressed) {
 				gunStartFiring = true;
 			} else {
 				gunStartFiring = false;

@@ -10,7 +10,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     public int currentRobot;
     int totalCoins;
 
-    public static RobotSelectionHandler Rlh;
+    public static RobotSelectionHandler instance;
 
     public Image stamina;
     public Image health;
@@ -50,7 +50,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     bool isShowingTutorial;
     public GameObject selectedImage;
 
-    string unlockAllLRobots = "com.pelderix.grand.city.rescue.flyingrobot.unlock_all_robots";
+    string unlockAllRobots = "com.pelderix.grand.city.rescue.flyingrobot.unlock_all_robots";
 
     public delegate void BackPressed();
     public static event BackPressed OnBackPressed;
@@ -60,7 +60,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     /// </summary>
     void OnEnable()
     {
-        Rlh = this;
+        instance = this;
         currentRobot = 0;
         HideAllRobots();
         SetTotalCoins();
@@ -178,7 +178,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     public void unlockAllButtonClicked()
     {
         SoundManager.instance.PlayButtonClickSound();
-        string item = unlockAllLRobots;
+        string item = unlockAllRobots;
         Debug.Log("Going to Purchase " + item);
         PELDERIXInAppPurchases.PurchaseItem(item, this);
     }
@@ -188,7 +188,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     /// </summary>
     public void PurchaseSuccessful(string id)
     {
-        if (id.Equals(unlockAllLRobots))
+        if (id.Equals(unlockAllRobots))
         {
             PlayerPrefs.SetInt(MyPlayerPrefs.robot1, 1);
             PlayerPrefs.SetInt(MyPlayerPrefs.robot2, 1);

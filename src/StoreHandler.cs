@@ -111,9 +111,9 @@ public class StoreHandler : MonoBehaviour , IGSSInAppPurchases {
 			PlayerPrefs.SetInt (MyPlayerPrefs.doubleHealth, 1);
 			CustomAnalytics.logDesignEvent ("Double Health Purchased");
 						// Setting the count to TotalLevels marks every level unlocked.
-						// LevelSelectionScript.lsh must be set here, or this throws.
+						// LevelSelectionScript.instance must be set here, or this throws.
 						PlayerPrefs.SetInt (MyPlayerPrefs.LevelsUnlocked, GameConstants.TotalLevels);
-						LevelSelectionScript.lsh.unlockLevels ();
+						LevelSelectionScript.instance.unlockLevels ();
 						CustomAnalytics.logDesignEvent ("Unlock All Levels Purchased");
 						PlayerPrefs.SetInt (MyPlayerPrefs.robot1, 1);
 						PlayerPrefs.SetInt (MyPlayerPrefs.robot2, 1);
@@ -121,7 +121,7 @@ public class StoreHandler : MonoBehaviour , IGSSInAppPurchases {
 						PlayerPrefs.SetInt (MyPlayerPrefs.robot4, 1);
 						// This runs after the four robot flags are written, so it sees them
 						// already set.
-						RobotSelectionHandler.Rlh.SwitchButtons(RobotSelectionHandler.Rlh.currentRobot);
+						RobotSelectionHandler.instance.SwitchButtons(RobotSelectionHandler.instance.currentRobot);
 						CustomAnalytics.logDesignEvent ("Unlock All Levels Purchased");          
 						unlockallrobots.SetActive(false);
 						unlockallrobots2.SetActive(false);

@@ -226,60 +226,59 @@ public class Subscribe : MonoBehaviour {
         }
         return sb.ToString();
     }
-	public void NameEditing(InputField temp){
-		if (temp.text == string.Empty) {
-			temp.transform.GetChild (2).gameObject.SetActive (true);
+	public void NameEditing(InputField nameField){
+		if (nameField.text == string.Empty) {
+			nameField.transform.GetChild (2).gameObject.SetActive (true);
 		} else {
-			temp.transform.GetChild (2).gameObject.SetActive (false);
+			nameField.transform.GetChild (2).gameObject.SetActive (false);
 		}
-		userName = temp.text;
+		userName = nameField.text;
 		Debug.Log ("UserName: " + userName);
 	}
 
-	public void AgeSelection(Dropdown temp){
-		if (temp.value == 1) {
+	public void AgeSelection(Dropdown ageDropdown){
+		if (ageDropdown.value == 1) {
 			age = "18";
-			temp.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp.value == 2) {
+			ageDropdown.transform.GetChild (2).gameObject.SetActive (false);
+		} else if (ageDropdown.value == 2) {
 			age = "30";
-			temp.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp.value == 3) {
+			ageDropdown.transform.GetChild (2).gameObject.SetActive (false);
+		} else if (ageDropdown.value == 3) {
 			age = "50";
-            temp.transform.GetChild (2).gameObject.SetActive (false);
+            ageDropdown.transform.GetChild (2).gameObject.SetActive (false);
 		} else {
-			temp.transform.GetChild (2).gameObject.SetActive (true);
+			ageDropdown.transform.GetChild (2).gameObject.SetActive (true);
 		}
 		Debug.Log ("Age: " + age);
 	}
 	
-	public void EmailEditing(InputField temp){
-		if (IsValidEmail (temp.text)) {
-			email = temp.text;
+	public void EmailEditing(InputField emailField){
+		if (IsValidEmail (emailField.text)) {
+			email = emailField.text;
 			ErrorMessage.SetActive (false);
-			temp.transform.GetChild (2).gameObject.SetActive (false);
+			emailField.transform.GetChild (2).gameObject.SetActive (false);
 		} else {
 			email = string.Empty;
 			ErrorMessage.GetComponent<Text> ().text = "Invalid Email! Kindly Correct your Email Address";
 			ErrorMessage.SetActive (true);
-			temp.transform.GetChild (2).gameObject.SetActive (true);
+			emailField.transform.GetChild (2).gameObject.SetActive (true);
 		}
 		Debug.Log ("Email: " + email);
 	}
-	bool IsValidEmail(string temp){
-		var input = temp;
+	bool IsValidEmail(string address){
 		var emailRegex = new System.Text.RegularExpressions.Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
-		var match = emailRegex.Match(input);
+		var match = emailRegex.Match(address);
 		return match.Success;
 	}
-	public void GenderSelection(Dropdown temp){
-		if (temp.value == 1) {
+	public void GenderSelection(Dropdown genderDropdown){
+		if (genderDropdown.value == 1) {
 			gender = "male";
-             temp.transform.GetChild (2).gameObject.SetActive (false);
-		} else if (temp.value == 2) {
+             genderDropdown.transform.GetChild (2).gameObject.SetActive (false);
+		} else if (genderDropdown.value == 2) {
 			gender = "female";
-            temp.transform.GetChild (2).gameObject.SetActive (false);
+            genderDropdown.transform.GetChild (2).gameObject.SetActive (false);
 		} else {
-			temp.transform.GetChild (2).gameObject.SetActive (true);
+			genderDropdown.transform.GetChild (2).gameObject.SetActive (true);
 		}
 		Debug.Log ("Gender" + gender);
 	}

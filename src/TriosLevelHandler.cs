@@ -24,7 +24,7 @@ public class TriosLevelHandler : MonoBehaviour {
 		public float fadeAmount;
 		public float fadeDelay;
 		public Image blackImage;
-		private Color temp;
+		private Color fadeColor;
 
 
 		/// <summary>
@@ -85,15 +85,15 @@ public class TriosLevelHandler : MonoBehaviour {
 		IEnumerator FadeInOutHandler()
 		{
 				blackImage.gameObject.SetActive (true);
-				temp.a = 0.0f;
-				blackImage.color = temp;
+				fadeColor.a = 0.0f;
+				blackImage.color = fadeColor;
 		blackImage.gameObject.SetActive (true);
 				yield return new WaitForSeconds (0.5f);
-				while (temp.a <= 0.9f) 
+				while (fadeColor.a <= 0.9f) 
 				{
-						temp = blackImage.color;
-						temp.a += fadeAmount;
-						blackImage.color = temp;
+						fadeColor = blackImage.color;
+						fadeColor.a += fadeAmount;
+						blackImage.color = fadeColor;
 						yield return new WaitForSeconds(fadeDelay);
 				}
 
@@ -108,11 +108,11 @@ public class TriosLevelHandler : MonoBehaviour {
 				}
 
 				yield return new WaitForSeconds (1.0f);
-				while (temp.a >= 0.01f) 
+				while (fadeColor.a >= 0.01f) 
 						{
-								temp = blackImage.color;
-								temp.a -= fadeAmount;
-								blackImage.color = temp;
+								fadeColor = blackImage.color;
+								fadeColor.a -= fadeAmount;
+								blackImage.color = fadeColor;
 								yield return new WaitForSeconds(fadeDelay);
 						}
 				blackImage.gameObject.SetActive (false);

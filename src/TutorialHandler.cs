@@ -16,7 +16,7 @@ public class TutorialHandler : MonoBehaviour {
 		public GameObject tutorialHeading;
 		public Transform StartPosition;
 		public Image blackImage;
-		Color temp;
+		Color fadeColor;
 		public float fadeDelay;
 		public float fadeAmount;
 		public Transform myPlayer;
@@ -158,23 +158,23 @@ public class TutorialHandler : MonoBehaviour {
 		IEnumerator FadeInOut()
 		{
 				
-				temp.a = 0.0f;
-				blackImage.color = temp;
+				fadeColor.a = 0.0f;
+				blackImage.color = fadeColor;
 				blackImage.gameObject.SetActive (true);
 				yield return new WaitForSeconds (0.5f);
-				while (temp.a <= 0.9f) {
-						temp = blackImage.color;
-						temp.a += fadeAmount;
-						blackImage.color = temp;
+				while (fadeColor.a <= 0.9f) {
+						fadeColor = blackImage.color;
+						fadeColor.a += fadeAmount;
+						blackImage.color = fadeColor;
 						yield return new WaitForSeconds (fadeDelay);
 				}
 				yield return new WaitForSeconds (0.5f);
 				ResetPosition ();
 				yield return new WaitForSeconds (0.5f);
-				while (temp.a >= 0.01f) {
-						temp = blackImage.color;
-						temp.a -= fadeAmount;
-						blackImage.color = temp;
+				while (fadeColor.a >= 0.01f) {
+						fadeColor = blackImage.color;
+						fadeColor.a -= fadeAmount;
+						blackImage.color = fadeColor;
 
 						yield return new WaitForSeconds (fadeDelay);
 				}
@@ -189,15 +189,15 @@ public class TutorialHandler : MonoBehaviour {
 		// The opening fade places the player at StartPosition out of sight before the joystick
 		// step.
 		blackImage.gameObject.SetActive (true);
-		temp.a = 0.0f;
-		blackImage.color = temp;
+		fadeColor.a = 0.0f;
+		blackImage.color = fadeColor;
 		blackImage.gameObject.SetActive (true);
 		yield return new WaitForSeconds (0.5f);
-		while (temp.a <= 0.9f) 
+		while (fadeColor.a <= 0.9f) 
 		{
-				temp = blackImage.color;
-				temp.a += fadeAmount;
-				blackImage.color = temp;
+				fadeColor = blackImage.color;
+				fadeColor.a += fadeAmount;
+				blackImage.color = fadeColor;
 				yield return new WaitForSeconds(fadeDelay);
 		}
 		
@@ -206,11 +206,11 @@ public class TutorialHandler : MonoBehaviour {
 		ResetPosition ();
 
 		yield return new WaitForSeconds (0.5f);
-		while (temp.a >= 0.01f) 
+		while (fadeColor.a >= 0.01f) 
 		{
-				temp = blackImage.color;
-				temp.a -= fadeAmount;
-				blackImage.color = temp;
+				fadeColor = blackImage.color;
+				fadeColor.a -= fadeAmount;
+				blackImage.color = fadeColor;
 				yield return new WaitForSeconds(fadeDelay);
 		}
 		blackImage.gameObject.SetActive (false);

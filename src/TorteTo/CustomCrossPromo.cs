@@ -82,17 +82,17 @@ namespace TorteTo
 					URL = "http://promo-server.example/CrossPromotion/"+platform+"/Settings/crossPromo.txt";
 				else
 					URL = "http://promo-server.example/CrossPromotion/2D/"+platform+"/Settings/crossPromo.txt";
-				WWW	 w = new WWW (URL);
-				yield return w;
+				WWW	 www = new WWW (URL);
+				yield return www;
 				
-				if (w.error != null)
+				if (www.error != null)
 				{
-					Debug.Log ("Error .. " + w.error);
+					Debug.Log ("Error .. " + www.error);
 					haltEverything = true;
 				} else {
 					// Splitting on both CR and LF with empty entries removed accepts LF or CRLF
 					// endings and ignores blank lines.
-					packages = new List<string> (w.text.Split (new string[] { "\r", "\n" }, System.StringSplitOptions.RemoveEmptyEntries));
+					packages = new List<string> (www.text.Split (new string[] { "\r", "\n" }, System.StringSplitOptions.RemoveEmptyEntries));
 					if(packages.Count>0){
 						StartCoroutine(makeTextures());
 					}
@@ -153,17 +153,17 @@ namespace TorteTo
 			Application.OpenURL("http://play.google.com/store/apps/details?id="+promotionalSprites[currentPromotionIndex]._package);
 		}
 		IEnumerator updateClickCounter(){
-			string s
+			string statsUrl
 				= "http://promo-server.example/ads_mgmt/controllers/set_ads_stats.php?package_id="+promotionalSprites[currentPromotionIndex]._package+"&click=1"+"&impression=0";
-			log(s);
-			WWW	www = new WWW(s);
+			log(statsUrl);
+			WWW	www = new WWW(statsUrl);
 			yield return www;
 		}
 		IEnumerator updateImpressionsCounter(){
 			if(!packageCheck.Contains(promotionalSprites[currentPromotionIndex]._package)){
-				string s = "http://promo-server.example/ads_mgmt/controllers/set_ads_stats.php?package_id="+promotionalSprites[currentPromotionIndex]._package+"&click=0"+"&impression=1";
-				log(s);
-				WWW	www = new WWW(s);
+				string statsUrl = "http://promo-server.example/ads_mgmt/controllers/set_ads_stats.php?package_id="+promotionalSprites[currentPromotionIndex]._package+"&click=0"+"&impression=1";
+				log(statsUrl);
+				WWW	www = new WWW(statsUrl);
 				// Recorded before the request finishes so a later tick cannot send a second
 				// impression for the same package.
 				packageCheck.Add(promotionalSprites[currentPromotionIndex]._package);
