@@ -117,11 +117,9 @@ public class CAAdmobNative : AdNetwork
             Texture2D adTexture1 = nativeAd.GetTexture2D("Image1");
             Texture2D adTexture2 = nativeAd.GetTexture2D("Image2");
 
-            GameObject image_1 = GameObject.Find(image1);
-            image_1.GetComponent<Renderer>().material.mainTexture = adTexture1;
+            GameObject.Find(image1).GetComponent<Renderer>().material.mainTexture = adTexture1;
 
-            GameObject image_2 = GameObject.Find(image2);
-            image_2.GetComponent<Renderer>().material.mainTexture = adTexture2;
+            GameObject.Find(image2).GetComponent<Renderer>().material.mainTexture = adTexture2;
             this.isAdLoaded = RequestState.Failed;
         }
     }

@@ -262,18 +262,18 @@ public class CAAdnetworkUtils
 	/// Throws FormatException on input that is not base64. Leading and trailing whitespace is
 	/// trimmed first.
 	/// </summary>
-	public static string UnZip(string value1)
+	public static string UnZip(string compressedText)
 	{
-		byte[] gZipBuffer = Convert.FromBase64String(value1.Trim());
+		byte[] gZipBuffer = Convert.FromBase64String(compressedText.Trim());
 		
 		string json = string.Empty;
 		
-		byte[] value2 = new byte[] { 0x1f, 0x8b, 0x08, 0x00, 0, 0, 0, 0 };
+		byte[] gzipHeader = new byte[] { 0x1f, 0x8b, 0x08, 0x00, 0, 0, 0, 0 };
 		using (var memStream = new MemoryStream())
 		{
 			// These bytes go ahead of the decoded payload. The position is reset to 0 so
 			// decompression starts at them, not at the end.
-			memStream.Write(value2, 0, 8);
+			memStream.Write(gzipHeader, 0, gzipHeader.Length);
 			memStream.Write(gZipBuffer,0,gZipBuffer.Length);
 
 			memStream.Position = 0;

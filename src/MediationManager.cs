@@ -260,9 +260,9 @@ public class MediationManager {
 					return;
 				if(currentVisibleBanner != AdNetworkNameBanner.NONE) {
 					if(currentVisibleBanner != (AdNetworkNameBanner)currentAdNetwork.networkName) {
-						AdNetwork prAdNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)currentVisibleBanner];
-						if(prAdNetwork != null){
-							prAdNetwork.hideBanner();
+						AdNetwork visibleAdNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)currentVisibleBanner];
+						if(visibleAdNetwork != null){
+							visibleAdNetwork.hideBanner();
 						}
 						currentAdNetwork.requestBanner(scene.bannerDetails.size, scene.bannerDetails.position);
 						currentAdNetwork.showBanner();

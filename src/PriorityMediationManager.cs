@@ -33,7 +33,7 @@ public class PriorityMediationManager : MediationManager
 
     void showInterstitialWithPriority(CAScene currentScene, int index)
     {
-        AdNetworkName adNetworkName1 = AdNetworkName.EMPTY;
+        AdNetworkName adNetworkName = AdNetworkName.EMPTY;
         int networkListCount = currentScene.interstitialAndVideoDetails.networkList.Length;
 
         for (int i = 0; i < networkListCount; i++)
@@ -44,15 +44,15 @@ public class PriorityMediationManager : MediationManager
                 break;
             }
 
-            adNetworkName1 = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[i];
-            if (adNetworkName1.Equals(AdNetworkName.EMPTY))
+            adNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[i];
+            if (adNetworkName.Equals(AdNetworkName.EMPTY))
                 continue;
-            AdNetwork adNetwork = (AdNetwork)adNetworksObjHashTable[adNetworkName1];
+            AdNetwork adNetwork = (AdNetwork)adNetworksObjHashTable[adNetworkName];
             if (adNetwork == null)
                 continue;
             if (i == (networkListCount - 1))
                 adNetwork.isFailOver = true;
-            if (showAd(adNetworkName1, index))
+            if (showAd(adNetworkName, index))
                 break;
         }
     }

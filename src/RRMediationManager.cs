@@ -33,9 +33,9 @@ public class RRMediationManager : MediationManager
     void showInterstitialWithRoundRobin(CAScene currentScene, int index)
     {
         PlaceholderName currentPlaceholderName = currentScene.placeholderName;
-        AdNetworkName currentAdNetworkName1 = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
+        AdNetworkName currentAdNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
 
-        if (currentAdNetworkName1.Equals(AdNetworkName.EMPTY))
+        if (currentAdNetworkName.Equals(AdNetworkName.EMPTY))
         {
             currentScene.interstitialAndVideoDetails.Count = (currentScene.interstitialAndVideoDetails.Count + 1) % currentScene.interstitialAndVideoDetails.networkList.Length;
             return;
@@ -48,12 +48,12 @@ public class RRMediationManager : MediationManager
         else
         {
             currentScene.interstitialAndVideoDetails.Count = (currentScene.interstitialAndVideoDetails.Count + 1) % currentScene.interstitialAndVideoDetails.networkList.Length;
-            AdNetwork currentNetworkObj = (AdNetwork)adNetworksObjHashTable[currentAdNetworkName1];
+            AdNetwork currentNetworkObj = (AdNetwork)adNetworksObjHashTable[currentAdNetworkName];
             AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.failOver;
             bool isShown = false;
             if (currentNetworkObj != null)
             {
-                isShown = showAd(currentAdNetworkName1, index);
+                isShown = showAd(currentAdNetworkName, index);
             }
             if (!isShown)
             {
@@ -222,8 +222,8 @@ public class RRMediationManager : MediationManager
     {
         bool isShown = false;
 
-        AdNetworkName currentAdNetworkName1 = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
-        if (currentAdNetworkName1.Equals(AdNetworkName.EMPTY))
+        AdNetworkName currentAdNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
+        if (currentAdNetworkName.Equals(AdNetworkName.EMPTY))
         {
             currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
             return;
@@ -239,10 +239,10 @@ public class RRMediationManager : MediationManager
         {
             currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
 
-            AdNetwork currentNetworkObj = (AdNetwork)adNetworksObjHashTable[currentAdNetworkName1];
+            AdNetwork currentNetworkObj = (AdNetwork)adNetworksObjHashTable[currentAdNetworkName];
             if (currentNetworkObj != null)
             {
-                isShown = showAd(currentAdNetworkName1, index);
+                isShown = showAd(currentAdNetworkName, index);
             }
 
             if (!isShown)

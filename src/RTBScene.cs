@@ -7,8 +7,8 @@ public class RTBScene
     public RequestState interstitialLoadState = RequestState.Idle;
     public RequestState rewardedLoadState = RequestState.Idle;  
 
-	public RTBScene (PlaceholderName p) {
-		this.placeholderName = p;
+	public RTBScene (PlaceholderName placeholderName) {
+		this.placeholderName = placeholderName;
 	}
 
 	/// <summary>
