@@ -26,20 +26,17 @@ public class DailyRewardManager : MonoBehaviour {
 		if (!GameConstants.adjustTimer)
 		{
 			GameConstants.adjustTimer = true;
-			GameConstants.gameStartTime = Convert.ToInt64(DateTime.Now.ToBinary().ToString());
+			GameConstants.gameStartTime = DateTime.Now.ToBinary();
 		}
 
 		currentDate = System.DateTime.Now;
 		// With nothing saved, the default is now, so the first elapsed time is zero.
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", DateTime.Now.ToBinary().ToString()));
-		
-		oldDate = DateTime.FromBinary(temp);
-		TimeSpan differenceInDate1 = currentDate.Subtract(oldDate);
+		oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString", DateTime.Now.ToBinary().ToString())));
+		TimeSpan differenceInDate = currentDate.Subtract(oldDate);
 		// Elapsed time builds up across sessions. A reward is due once it reaches a whole day;
 		// Days > 0 means at least 24 hours.
-		TimeSpan tempdifferenceOld = TimeSpan.Parse(PlayerPrefs.GetString("differnce",differenceInDate1.ToString()));
-		GameConstants.difference = tempdifferenceOld;
-		GameConstants.difference +=differenceInDate1;
+		GameConstants.difference = TimeSpan.Parse(PlayerPrefs.GetString("differnce",differenceInDate.ToString()));
+		GameConstants.difference +=differenceInDate;
 		GameConstants.gameStartTime = currentDate.ToBinary();
 		Debug.Log ("Difference of Days: " + GameConstants.difference.Days);
 		if(GameConstants.difference.Days > 0)
@@ -57,11 +54,8 @@ public class DailyRewardManager : MonoBehaviour {
 	void SetDetails()
 	{
 		currentDate = System.DateTime.Now;
-		long temp = GameConstants.gameStartTime;
-
-		oldDate = DateTime.FromBinary(temp);
-		TimeSpan differenceInDate1 = currentDate.Subtract(oldDate);
-		GameConstants.difference +=differenceInDate1;
+		oldDate = DateTime.FromBinary(GameConstants.gameStartTime);
+		GameConstants.difference +=currentDate.Subtract(oldDate);
 
 		Debug.Log (GameConstants.difference.Days);
 

@@ -352,8 +352,7 @@ public class GpUiManager : MonoBehaviour
 												if (GoogleGameCenter.isSignedIn ())
 																GoogleGameCenter.SubmitScore (GoogleGameCenter.leaderBoardId, PlayerPrefs.GetInt (MyPlayerPrefs.totalCoinsEarned, 0));
 												levelCompleteDialogue.SetActive (true);
-												string levelCompletedText = (levelNumber + 1).ToString ();
-												CustomAnalytics.logLevelCompleted ("LevelNo", levelCompletedText);
+												CustomAnalytics.logLevelCompleted ("LevelNo", (levelNumber + 1).ToString ());
 												StartCoroutine (ShowCoins (true));
 												StartCoroutine (CallAd (2));
 								}
@@ -437,8 +436,7 @@ public class GpUiManager : MonoBehaviour
 												SoundManager.instance.PlayLevelFailSound ();
 												ShowInApp ();
 												if (levelNumber <= GameConstants.TotalLevels) {
-																string levelFailetText = (levelNumber + 1).ToString ();
-																CustomAnalytics.logLevelFailed ("LevelNo", levelFailetText);
+																CustomAnalytics.logLevelFailed ("LevelNo", (levelNumber + 1).ToString ());
 												} else {
 																CustomAnalytics.logDesignEvent ("Robot War Level Failed");
 												}

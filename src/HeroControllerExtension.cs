@@ -45,9 +45,8 @@ public class HeroControllerExtension : MonoBehaviour
 												if (healthLeft < 0) {
 																healthLeft = 0;
 												}
-												float normalizedHealth = normalizeHealth ();
 												if (NormalizedHealthLeft != null) {
-																NormalizedHealthLeft (normalizedHealth);
+																NormalizedHealthLeft (normalizeHealth ());
 												}
 								}
 				}
@@ -99,9 +98,8 @@ public class HeroControllerExtension : MonoBehaviour
 								} else
 												healthLeft = healthLeft + amount;
 
-								float normalizedHealth = normalizeHealth ();
 								if (NormalizedHealthLeft != null) {
-												NormalizedHealthLeft (normalizedHealth);
+												NormalizedHealthLeft (normalizeHealth ());
 								}
 								
 				}

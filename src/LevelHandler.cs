@@ -40,8 +40,7 @@ public class LevelHandler : MonoBehaviour {
 			CustomAnalytics.logDesignEvent("RobotWar LevelStarted");
 		}
 		else{
-			string CurrentLevel = currentLevel.ToString();
-			CustomAnalytics.logLevelStarted("LevelsMode","LevelNo",CurrentLevel);
+			CustomAnalytics.logLevelStarted("LevelsMode","LevelNo",currentLevel.ToString());
 		}
 		levelModel = transform.GetChild(currentLevel).GetComponent<LevelModel>();
 		startPosition = levelModel.startPosition;
@@ -103,7 +102,7 @@ public class LevelHandler : MonoBehaviour {
 				ShowWeaponary();
 			}
 		}
-		levelModel = transform.transform.GetChild(currentLevel).GetComponent<LevelModel>();
+		levelModel = transform.GetChild(currentLevel).GetComponent<LevelModel>();
 		levelModel.gameObject.SetActive(true);
 		StartCoroutine("spawn");
 	}

@@ -72,9 +72,8 @@ public class LevelSelectionScript : MonoBehaviour ,IGSSInAppPurchases {
 
 	public void unloackAllButtonClicked(){
 		SoundManager.instance.PlayButtonClickSound();
-		string id = unlockAllLevels;
-		Debug.Log ("Going to Purchase "+id);
-		PELDERIXInAppPurchases.PurchaseItem (id, this);
+		Debug.Log ("Going to Purchase "+unlockAllLevels);
+		PELDERIXInAppPurchases.PurchaseItem (unlockAllLevels, this);
 			
 	}
 	//Interface Method

@@ -182,9 +182,9 @@ public class MediationManager {
 		
 		foreach (AdNetworkName networkName in System.Enum.GetValues(typeof(AdNetworkName))) {
 			if(!adNetworksObjHashTable.ContainsKey(networkName)) {
-				AdNetwork adNetworkObj = this.adNetworkFactory.getAdNetworkInstance((AdNetworkName)networkName);
+				AdNetwork adNetworkObj = this.adNetworkFactory.getAdNetworkInstance(networkName);
 				if(adNetworkObj != null)
-					adNetworksObjHashTable[(AdNetworkName)networkName] = adNetworkObj;
+					adNetworksObjHashTable[networkName] = adNetworkObj;
 			}
 		}
 
@@ -240,8 +240,6 @@ public class MediationManager {
 	/// </summary>
 	void loadInterstitialsForAllScenes() {
 		for(int i = 0; i < this.scenesArray.Length; ++i) {
-			CAScene scene = this.scenesArray[i];
-
 			RTBManager.Instance.fetchAdNetworkFromAPI(i, AdFormat.INTERSTITIAL);
 		}
 	}

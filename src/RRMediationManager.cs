@@ -32,7 +32,6 @@ public class RRMediationManager : MediationManager
 
     void showInterstitialWithRoundRobin(CAScene currentScene, int index)
     {
-        PlaceholderName currentPlaceholderName = currentScene.placeholderName;
         AdNetworkName currentAdNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
 
         if (currentAdNetworkName.Equals(AdNetworkName.EMPTY))

@@ -41,7 +41,7 @@ public class RTBNetworkManager {
 
 	private IEnumerator getAdNetworksListFromAPI(AdFormat requestedAdType ,int sceneIndex, PlaceholderName sceneID) {
 		var strJson = new JSONClass();
-        strJson.Add("package", ConsoliAds.Instance.bundleIdentifier.ToString());
+        strJson.Add("package", ConsoliAds.Instance.bundleIdentifier);
         strJson.Add("sdkVersion", "90");		
         // An unset region is sent as an empty string.
         strJson["region"] = PlayerPrefs.GetString("ObveRia_Region", string.Empty);

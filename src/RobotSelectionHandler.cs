@@ -178,9 +178,8 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     public void unlockAllButtonClicked()
     {
         SoundManager.instance.PlayButtonClickSound();
-        string item = unlockAllRobots;
-        Debug.Log("Going to Purchase " + item);
-        PELDERIXInAppPurchases.PurchaseItem(item, this);
+        Debug.Log("Going to Purchase " + unlockAllRobots);
+        PELDERIXInAppPurchases.PurchaseItem(unlockAllRobots, this);
     }
 
     /// <summary>

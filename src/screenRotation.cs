@@ -58,17 +58,11 @@ public class screenRotation : MonoBehaviour
 				// Full stick (1) at speed 40 for 0.5 s adds 20 degrees. angleH is never wrapped.
 				angleH += horizontalMovementValue * horizontalAimingSpeed * Time.deltaTime;    
 				Quaternion camYRotation = Quaternion.Euler (0, -angleH, 0);
-				Quaternion aimRotation = Quaternion.Euler (0, angleH, 0);
 				cam.rotation = camYRotation;
 
 				//set target offset
 				targetPivotOffset = pivotOffset;
 				targetCamOffset = camOffset;
-				Vector3 position = player.position + aimRotation * targetPivotOffset;
-				Vector3 offset = targetCamOffset;
-		 
-				for(float zOffset = targetCamOffset.z; zOffset <= 0; zOffset += 0.5f)
-					offset.z = zOffset;
 		 
 				// Lerp clamps t to 0–1. At smooth 10 and 60 fps it moves about 17% per frame.
 				// Below 10 fps it snaps straight to the target.
