@@ -21,7 +21,7 @@ class CAAdmobBannerAd : AdNetwork
     /// </summary>
     public override IEnumerator initialize(string gameObjectName, string deviceID, bool userConsent)
     {
-        CAAdmob.Instance.initialize(adIDs["appID"]);
+        CAAdmob.Instance.initialize(adIDs[CAConstants.ADAPP_ID]);
         CAAdmob.Instance.setUserConsent(userConsent);
         yield return "success";
     }
@@ -86,7 +86,7 @@ class CAAdmobBannerAd : AdNetwork
         // Each call builds and loads a new view with its own event subscriptions, in place of the one before.
         if (bannerView != null)
             bannerView.Destroy();
-        bannerView = new BannerView(adIDs["adUnitID"],
+        bannerView = new BannerView(adIDs[CAConstants.ADUNIT_ID],
             size,
             position);
 

@@ -20,7 +20,7 @@ class CAAdmobInterstitial : AdNetwork
         myProfiler = new CodeProfiler();
         this.myProfiler.Start(this.GetType().Name, "initialize");
         try{
-            CAAdmob.Instance.initialize(adIDs["appID"]);
+            CAAdmob.Instance.initialize(adIDs[CAConstants.ADAPP_ID]);
             CAAdmob.Instance.setUserConsent(userConsent);
             this.isInitialized = true;
         }catch(Exception e){
@@ -48,7 +48,7 @@ class CAAdmobInterstitial : AdNetwork
         {
             this.interstitial.Destroy();
         }
-        this.interstitial = new InterstitialAd(adIDs["adUnitID"]);
+        this.interstitial = new InterstitialAd(adIDs[CAConstants.ADUNIT_ID]);
 
         this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
         this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;

@@ -24,7 +24,7 @@ public class CAAdmobNative : AdNetwork
     public override IEnumerator initialize(string gameObjectName, string uniqueDeviceID, bool userConsent)
     {
         myProfiler = new CodeProfiler();
-        CAAdmob.Instance.initialize(adIDs["appID"]);
+        CAAdmob.Instance.initialize(adIDs[CAConstants.ADAPP_ID]);
         CAAdmob.Instance.setUserConsent(userConsent);
         this.isInitialized = true;
         yield return "success";
@@ -51,7 +51,7 @@ public class CAAdmobNative : AdNetwork
     /// </summary>
     public override bool showAd()
     {
-        AdLoader adLoader = new AdLoader.Builder(adIDs["adUnitID"])
+        AdLoader adLoader = new AdLoader.Builder(adIDs[CAConstants.ADUNIT_ID])
             .ForCustomNativeAd(TemplateId)
             .Build();
 

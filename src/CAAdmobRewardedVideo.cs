@@ -24,7 +24,7 @@ class CAAdmobRewardedVideo : AdNetwork
         myProfiler = new CodeProfiler();
         this.myProfiler.Start(this.GetType().Name, "initialize");
         try{
-            CAAdmob.Instance.initialize(adIDs["appID"]);
+            CAAdmob.Instance.initialize(adIDs[CAConstants.ADAPP_ID]);
             CAAdmob.Instance.setUserConsent(userConsent);
             this.rewardBasedVideo = RewardBasedVideoAd.Instance;
             this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
@@ -64,7 +64,7 @@ class CAAdmobRewardedVideo : AdNetwork
         {
             myProfiler.Start(this.GetType().Name, "requestAd");
         }
-        this.rewardBasedVideo.LoadAd(CAAdmob.Instance.createAdRequest(), adIDs["adUnitID"]);
+        this.rewardBasedVideo.LoadAd(CAAdmob.Instance.createAdRequest(), adIDs[CAConstants.ADUNIT_ID]);
         this.isAdLoaded = RequestState.Requested;
     }
 

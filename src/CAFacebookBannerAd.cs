@@ -63,7 +63,7 @@ internal class CAFacebookBannerAd : AdNetwork
 	    // Create a banner's ad view with a unique placement ID, in place of the one shown before.
 	    if (adView != null)
 	        adView.Dispose();
-	    adView = new AudienceNetwork.AdView(adIDs["adUnitID"], adSize);
+	    adView = new AudienceNetwork.AdView(adIDs[CAConstants.ADUNIT_ID], adSize);
 
 	    // Register the ad view for logging
 	    adView.Register(ConsoliAds.Instance.gameObject);

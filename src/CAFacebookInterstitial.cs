@@ -38,7 +38,7 @@ public class CAFacebookInterstitial : AdNetwork
 
 		// Create the interstitial unit with a placement ID (generate your own on the Facebook app settings).
 		// Use different ID for each ad placement in your app.
-		interstitialAd = new AudienceNetwork.InterstitialAd(adIDs["adUnitID"]);
+		interstitialAd = new AudienceNetwork.InterstitialAd(adIDs[CAConstants.ADUNIT_ID]);
 
 		// Register the ad with the ConsoliAds game object.
 		interstitialAd.Register(ConsoliAds.Instance.gameObject);

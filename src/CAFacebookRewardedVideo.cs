@@ -34,7 +34,7 @@ public class CAFacebookRewardedVideo : AdNetwork
 		// Use different ID for each ad placement in your app.
 		if (rewardedVideoAd != null)
 			rewardedVideoAd.Dispose();
-		rewardedVideoAd = new AudienceNetwork.RewardedVideoAd(adIDs["adUnitID"]);
+		rewardedVideoAd = new AudienceNetwork.RewardedVideoAd(adIDs[CAConstants.ADUNIT_ID]);
 
 		// Register the ad with the ConsoliAds game object.
 		rewardedVideoAd.Register(ConsoliAds.Instance.gameObject);

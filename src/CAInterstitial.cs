@@ -16,7 +16,7 @@ internal class CAInterstitial : AdNetwork {
 		// The wrapper SDK is shared with CARewardedVideo. Whichever network initializes first runs
 		// init, and the other skips it.
 		if(!CAWrapper.sdkInitialized){
-			CAWrapper.init(adIDs["appID"], gameObjectName, uniqueDeviceID, userConsent);
+			CAWrapper.init(adIDs[CAConstants.ADAPP_ID], gameObjectName, uniqueDeviceID, userConsent);
 		}
 		yield return "success";
 	}

@@ -16,7 +16,7 @@ public class CARewardedVideo : AdNetwork
 
 		// Guard shared with CAInterstitial so that init runs only once.
 		if(!CAWrapper.sdkInitialized){
-			CAWrapper.init(adIDs["appID"], gameObjectName,uniqueDeviceID , userConsent);
+			CAWrapper.init(adIDs[CAConstants.ADAPP_ID], gameObjectName,uniqueDeviceID , userConsent);
 		}
 		yield return "success";
 	}

@@ -18,14 +18,14 @@ public class ConsoliPELDERIXUtills{
 
 
 	public static void removeAds(){
-		PlayerPrefs.SetInt ("RemoveAds", 1);
+		PlayerPrefs.SetInt (MyPlayerPrefs.removeAds, 1);
 		ConsoliAds.Instance.hideAllAds ();
 		ConsoliAds.Instance.HideBanner ();
 	}
 
 
 	public static bool areAdsRemoved(){
-		int purchased = PlayerPrefs.GetInt ("RemoveAds", 0);
+		int purchased = PlayerPrefs.GetInt (MyPlayerPrefs.removeAds, 0);
 
 		if(ConsoliAds.Instance == null){
 			Debug.Log ("Consoli Instance is Null in RemoveAds Check.");

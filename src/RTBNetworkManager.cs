@@ -42,7 +42,7 @@ public class RTBNetworkManager {
 	private IEnumerator getAdNetworksListFromAPI(AdFormat requestedAdType ,int sceneIndex, PlaceholderName sceneID) {
 		var strJson = new JSONClass();
         strJson.Add("package", ConsoliAds.Instance.bundleIdentifier);
-        strJson.Add("sdkVersion", "90");		
+        strJson.Add("sdkVersion", CAConstants.sdkVersionID);		
         // An unset region is sent as an empty string.
         strJson["region"] = PlayerPrefs.GetString("ObveRia_Region", string.Empty);
 		strJson["store"].AsInt = (int)ConsoliAds.Instance.platform;

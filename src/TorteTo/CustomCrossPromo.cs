@@ -125,7 +125,7 @@ namespace TorteTo
 				log(currentPromotionIndex+"");
 					
 				// Opaque white shows the sprite untinted.
-				gameObject.GetComponent<Image>().color = new Color(1,1,1,1);
+				gameObject.GetComponent<Image>().color = Color.white;
 					gameObject.GetComponent<Image>().sprite = promotionalSprites[currentPromotionIndex]._sprite;
 					log("verifyTextures "+currentPromotionIndex + " SIZE"+promotionalSprites.Count);
 					try{
