@@ -308,7 +308,7 @@ public class CAAdnetworkUtils
 	public static ArrayList getIntegratedAdNetworksList(List <int> exileAdNetworkList)
 	{
 		// Distinct stops a repeated id from being added to the result twice.
-		int [] tempAdNetworkExileList = exileAdNetworkList.Distinct().ToArray();
+		int [] distinctExileAdNetworkList = exileAdNetworkList.Distinct().ToArray();
 		List <int> remainingAdnetworksList = new List<int>();
 		SimpleJSON.JSONClass exileArray = new SimpleJSON.JSONClass();
 		int acc = 0;
@@ -645,7 +645,7 @@ public class CAAdnetworkUtils
 			else
 			{
 				// An absent adapter is returned only if the caller asked about it.
-				if(tempAdNetworkExileList.Contains((int)adNetwork))
+				if(distinctExileAdNetworkList.Contains((int)adNetwork))
 					remainingAdnetworksList.Add((int)adNetwork);
 			}
 		}

@@ -358,10 +358,10 @@ public class GpUiManager : MonoBehaviour
 								}
 				}
 
-				IEnumerator ShowCoins (bool val)
+				IEnumerator ShowCoins (bool isLevelComplete)
 				{
 								yield return new WaitForSeconds (2f);
-								if (val)
+								if (isLevelComplete)
 												coinField.SetActive (true);
 								else
 												coinField2.SetActive (true);

@@ -64,7 +64,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
         currentRobot = 0;
         HideAllRobots();
         SetTotalCoins();
-        ShowDetailsofGun(currentRobot);
+        ShowRobotDetails(currentRobot);
         SwitchButtons(currentRobot);
         HideUnlockAllButton();
         ManageArrowButtons();
@@ -102,7 +102,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
     /// index must be valid in robotSprites and all five detail arrays; fill values are bar
     /// fractions from 0 to 1.
     /// </summary>
-    void ShowDetailsofGun(int index)
+    void ShowRobotDetails(int index)
     {
         robotSprites[index].SetActive(true);
         stamina.fillAmount = staminaDetails[index];
@@ -261,9 +261,9 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
         {
             currentRobot++;
         }
-        // All sprites are hidden first because ShowDetailsofGun only turns one on.
+        // All sprites are hidden first because ShowRobotDetails only turns one on.
         HideAllRobots();
-        ShowDetailsofGun(currentRobot);
+        ShowRobotDetails(currentRobot);
         SwitchButtons(currentRobot);
         ManageArrowButtons();
     }
@@ -364,7 +364,7 @@ public class RobotSelectionHandler : MonoBehaviour , IGSSInAppPurchases {
             okButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             HideAllRobots();
             SetTotalCoins();
-            ShowDetailsofGun(currentRobot);
+            ShowRobotDetails(currentRobot);
             SwitchButtons(currentRobot);
             HideUnlockAllButton();
             ManageArrowButtons();
